@@ -1,0 +1,7 @@
+/// <summary>
+/// 捕手
+/// </summary>
+public class Catcher : Player
+{
+    public int Lead { get; set; }
+}

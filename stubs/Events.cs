@@ -1,0 +1,5 @@
+// Stands in for the Unity engine: UnityEngine.Events.
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+}
