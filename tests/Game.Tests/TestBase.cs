@@ -50,7 +50,7 @@ public abstract class TestBase : IDisposable
     protected HostSession StartTitle() => new HostSession("StartScene", DataDir);
 
     /// <summary>The title, then a new game (as InitialScene would make it) in the training scene; the tutorial off unless asked.</summary>
-    protected HostSession StartNewGame(int stateId = 13, int schoolId = 1, bool tutorial = false)
+    protected HostSession StartNewGame(int stateId = 13, int schoolId = 1301, bool tutorial = false)
     {
         HostSession session = StartTitle();
         ConfigData.Instance.TutorialOn = tutorial;
