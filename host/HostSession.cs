@@ -71,7 +71,11 @@ public class HostSession
         {
             output.AppendLine(ErrorLine(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
         }
+        string scene = SceneManager.ActiveSceneName;
         Engine.Frame(frames);
+        // A scene loaded at the end of the frame gets one more, which runs its Start.
+        if (SceneManager.ActiveSceneName != scene)
+            Engine.Frame();
         foreach (Exception e in Engine.Errors.Skip(errors))
             output.AppendLine(ErrorLine(e));
         List<KeyValuePair<string, string>> now = ScreenLines();
@@ -157,6 +161,8 @@ public class HostSession
         GameData.SetManager(manager);
         GameData.SetMyPlayers(DataCreater.InitPlayerList(school, true, manager, DataCreater.CreateSpecialBallGacha(), 1, GameData.NowYear));
         GameData.InitTrainingData();
+        // The new game's list of all its players starts with this roster.
+        new PlayerDao().SaveTmpMyAllPlayers(GameData.GetMyPlayers(), true);
         // A new game starts the tutorial at its first phase (the scene ends it when it is switched off).
         GameData.TutorialPhase = 1;
         SceneManager.LoadScene("TrainingScene");

@@ -45,6 +45,16 @@ namespace UnityEngine
 
         public int childCount => children.Count;
 
+        /// <summary>Moves this transform to the end of its parent's children (drawn in front).</summary>
+        public void SetAsLastSibling()
+        {
+            if (!(parentTransform is null))
+            {
+                parentTransform.children.Remove(this);
+                parentTransform.children.Add(this);
+            }
+        }
+
         public Transform GetChild(int index)
         {
             return children[index];
@@ -53,7 +63,7 @@ namespace UnityEngine
         /// <summary>
         /// The child at path "A/B/C", inactive ones included. No scene file is written, so the
         /// stand-in stands in for the scene: a missing child is made on lookup, active, except that
-        /// one named "Pane..." starts inactive, as the scene's panes are hidden until shown.
+        /// one named "Pane..." (PaneInfo, not Panel) starts inactive, as the scene's panes are hidden until shown.
         /// </summary>
         public Transform Find(string path)
         {
@@ -65,7 +75,7 @@ namespace UnityEngine
                 {
                     var made = new GameObject(part);
                     made.transform.SetParent(t);
-                    made.SetActive(!part.StartsWith("Pane"));
+                    made.SetActive(!(part.StartsWith("Pane") && part.Length > 4 && char.IsUpper(part[4])));
                     next = made.transform;
                 }
                 t = next;
