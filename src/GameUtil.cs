@@ -1,23 +1,80 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 /// <summary>
 /// 選手まわりの補助
 /// </summary>
 public static class GameUtil
 {
-    public static void CheckEscapeSlump(Player player, bool flag)
+    /// <summary>
+    /// スランプ（イップス）脱出の判定。2安打か本塁打の打者、3回以上投げた投手は脱出する。
+    /// 試合でなければ調子が上向きでも脱出し、練習の仮の成績はここで消す
+    /// </summary>
+    public static void CheckEscapeSlump(Player player, bool isGame)
     {
-        throw new NotImplementedException("issue #3");
+        PlayerRecord record = player.PlayerRecord;
+        if ((player.IsInSlump && (record.CountHitTmp >= 2 || record.CountHomeRunTmp > 0))
+            || (player.IsYips && record.ThrowIningTmp >= 3)
+            || (!isGame && player.IsInSlump && player.ConditionVelocity > 0))
+        {
+            // スランプの境目（調子25）まで戻し、調子の波を上向きに
+            player.Condition = Math.Max(player.Condition, 25);
+            player.ConditionVelocity = Math.Max(player.ConditionVelocity, 1);
+        }
+        if (!isGame)
+        {
+            record.CountHitTmp = 0;
+            record.CountHomeRunTmp = 0;
+            record.ThrowIningTmp = 0;
+        }
     }
 
-    public static List<Player> CheckEscapeSlump(List<Player> players, bool flag)
+    /// <summary>
+    /// スランプ脱出の判定をして、脱出した選手を返す
+    /// </summary>
+    public static List<Player> CheckEscapeSlump(List<Player> players, bool isGame)
     {
-        throw new NotImplementedException("issue #3");
+        List<Player> escapes = new List<Player>();
+        foreach (Player player in players)
+        {
+            bool isInSlump = player.IsInSlump;
+            CheckEscapeSlump(player, isGame);
+            if (isInSlump && !player.IsInSlump)
+            {
+                escapes.Add(player);
+            }
+        }
+        return escapes;
     }
 
+    /// <summary>
+    /// 所属選手の写し（時間を進める前後の比較用。辞書や成績も別の物にする）
+    /// </summary>
     public static List<Player> CreateTmpPlayerList()
     {
-        throw new NotImplementedException("issue #3");
+        List<Player> players = new List<Player>();
+        foreach (Player player in GameData.GetMyPlayers())
+        {
+            Pitcher copy = CopyFields(player, new Pitcher());
+            copy.TrainingDic = new Dictionary<int, int>(player.TrainingDic);
+            copy.SpecialSkills = new Dictionary<Player.Skill, int>(player.SpecialSkills);
+            copy.SpecialBallList = new Dictionary<SpecialBall, int>(copy.SpecialBallList);
+            copy.PlayerRecord = CopyFields(player.PlayerRecord, new PlayerRecord());
+            players.Add(copy);
+        }
+        return players;
+    }
+
+    private static T CopyFields<T>(object source, T copy)
+    {
+        for (Type type = source.GetType(); type != null; type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                field.SetValue(copy, field.GetValue(source));
+            }
+        }
+        return copy;
     }
 }

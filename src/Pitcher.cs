@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -23,66 +22,129 @@ public class Pitcher : Catcher
     public bool IsTrainingShadowPitching { get; set; }
     public Dictionary<SpecialBall, int> SpecialBallList { get; set; } = new Dictionary<SpecialBall, int>();
 
+    // 腕の角度による球速補正（DataCreater.CreateArmAngleEffect）
+    private int nowArmAngleEffect;
+
     /// <summary>
-    /// 現在の守備位置の守備力
+    /// 現在の守備位置の守備力（ベンチなら練習中の守備位置）
     /// </summary>
     public int NowPositionDefence
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get { return NowPosition > 0 ? GetPositionDefence(NowPosition) : TrainingPositionDefence; }
     }
 
     public string ArmAngleStr
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get
+        {
+            switch (ArmAngleEnum)
+            {
+                case ArmAngle.Over: return "オーバースロー";
+                case ArmAngle.Quarter3: return "スリークォーター";
+                case ArmAngle.Side: return "サイドスロー";
+                default: return "アンダースロー";
+            }
+        }
     }
 
+    /// <summary>
+    /// 変化球の総合値（球種の格×精度の合計）
+    /// </summary>
     public int SpecialBallTotal
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get
+        {
+            int total = 0;
+            foreach (var ball in SpecialBallList)
+            {
+                total += ball.Key.Rank * ball.Value;
+            }
+            return total;
+        }
     }
 
+    /// <summary>
+    /// ミート：打撃技術、アベレージは＋3、スラッガーは－3
+    /// </summary>
     public int GetMeet()
     {
-        throw new NotImplementedException("issue #3");
+        return SkillBat + (batterType == BatterType.Average ? 3 : batterType == BatterType.Slugger ? -3 : 0);
     }
 
     public void SetBatterType(BatterType batterType)
     {
-        throw new NotImplementedException("issue #3");
+        this.batterType = batterType;
     }
 
+    /// <summary>
+    /// 球速（キロ）：肩力、身長（手足の長さ）と腕の角度から
+    /// </summary>
     public int GetBallSpeed()
     {
-        throw new NotImplementedException("issue #3");
+        return 100 + ThrowPow * 2 / 5 + (Height - 170) / 5 + nowArmAngleEffect;
     }
 
+    /// <summary>
+    /// 制球：投球技術
+    /// </summary>
     public int GetControl()
     {
-        throw new NotImplementedException("issue #3");
+        return SkillPitching;
     }
 
     public int GetNowArmAngleEffect()
     {
-        throw new NotImplementedException("issue #3");
+        return nowArmAngleEffect;
     }
 
-    public void SetNowArmAngleEffect(int effect, bool flag)
+    /// <summary>
+    /// 腕の角度による球速補正を置き換える（isAddなら足す）
+    /// </summary>
+    public void SetNowArmAngleEffect(int effect, bool isAdd)
     {
-        throw new NotImplementedException("issue #3");
+        nowArmAngleEffect = isAdd ? nowArmAngleEffect + effect : effect;
     }
 
+    /// <summary>
+    /// 特殊能力を設定する（0なら外す）
+    /// </summary>
     public void SetSpecialSkill(Skill skill, int value)
     {
-        throw new NotImplementedException("issue #3");
+        if (value == 0)
+        {
+            SpecialSkills.Remove(skill);
+        }
+        else
+        {
+            SpecialSkills[skill] = value;
+        }
     }
 
+    /// <summary>
+    /// 持っている変化球（なければnull）
+    /// </summary>
     public SpecialBall GetSpecialBall(SpecialBall.BallEnum ballEnum)
     {
-        throw new NotImplementedException("issue #3");
+        foreach (SpecialBall ball in SpecialBallList.Keys)
+        {
+            if (ball.SpecialBallEnum == ballEnum)
+            {
+                return ball;
+            }
+        }
+        return null;
     }
 
     public int CountSpecialBallByCategory(SpecialBall.Category category)
     {
-        throw new NotImplementedException("issue #3");
+        int count = 0;
+        foreach (SpecialBall ball in SpecialBallList.Keys)
+        {
+            if (ball.CategoryEnum == category)
+            {
+                count++;
+            }
+        }
+        return count;
     }
 }

@@ -36,7 +36,16 @@ public class Player : Person
     public int Height { get; set; }
     public int Width { get; set; }
 
-    public int NowEnergy { get; set; }
+    private int nowEnergy;
+
+    /// <summary>
+    /// 今の体力（0～鈍りを引いた体力）
+    /// </summary>
+    public int NowEnergy
+    {
+        get { return nowEnergy; }
+        set { nowEnergy = Math.Min(Math.Max(value, 0), ToughnessWithRusty); }
+    }
     public int Motivation { get; set; }
     public int Condition { get; set; }
     public int ConditionVelocity { get; set; }
@@ -82,13 +91,16 @@ public class Player : Person
 
     public PlayerRecord PlayerRecord { get; set; } = new PlayerRecord();
 
+    // 打者タイプ（Pitcher.SetBatterType で変える）
+    protected BatterType batterType;
+
     /// <summary>
     /// 練習中の守備位置の守備力
     /// </summary>
     public int TrainingPositionDefence
     {
-        get { throw new NotImplementedException("issue #3"); }
-        set { throw new NotImplementedException("issue #3"); }
+        get { return GetPositionDefence(TrainingPosition); }
+        set { SetPositionDefence(TrainingPosition, value); }
     }
 
     /// <summary>
@@ -96,51 +108,104 @@ public class Player : Person
     /// </summary>
     public int Eye
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get { return GetSpecialSkillValue(Skill.Eye); }
     }
 
+    /// <summary>
+    /// 休養による鈍りを引いた体力（体力の最大値）
+    /// </summary>
     public int ToughnessWithRusty
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get { return Math.Max(Toughness - Rusty, 1); }
     }
 
+    /// <summary>
+    /// 調子が25を切るとスランプ
+    /// </summary>
     public bool IsInSlump
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get { return Condition < 25; }
     }
 
+    /// <summary>
+    /// 投手のスランプ（イップス）
+    /// </summary>
     public bool IsYips
     {
-        get { throw new NotImplementedException("issue #3"); }
+        get { return IsInSlump && TrainingPosition == 1; }
     }
 
     public BatterType GetBatterType()
     {
-        throw new NotImplementedException("issue #3");
+        return batterType;
     }
 
+    /// <summary>
+    /// 長打力：長打技術＋筋力の半分、スラッガーは＋5、アベレージは－5
+    /// </summary>
     public int GetLongHit()
     {
-        throw new NotImplementedException("issue #3");
+        int typeBonus = batterType == BatterType.Slugger ? 5 : batterType == BatterType.Average ? -5 : 0;
+        return SkillLongHit + Strength / 2 + typeBonus;
     }
 
     public int GetSpecialSkillValue(Skill skill)
     {
-        throw new NotImplementedException("issue #3");
+        int value;
+        return SpecialSkills.TryGetValue(skill, out value) ? value : 0;
     }
 
     public int GetGrade(int nowYear)
     {
-        throw new NotImplementedException("issue #3");
+        return nowYear - EnterYear + 1;
     }
 
+    /// <summary>
+    /// 在部中か（3年生は卒業式（夏の引退）まで）
+    /// </summary>
     public bool IsStudent(int nowYear)
     {
-        throw new NotImplementedException("issue #3");
+        int grade = GetGrade(nowYear);
+        return grade >= 1 && (grade < 3 || (grade == 3 && !GameData.GetMySchool().IsGraduated));
     }
 
+    /// <summary>
+    /// 40点満点の能力をランク（S～F、それ未満はG）に
+    /// </summary>
     public static string Ability40ToStr(int ability)
     {
-        throw new NotImplementedException("issue #3");
+        string[] ranks = { "G", "F", "E", "D", "C", "B", "A", "S" };
+        return ranks[Math.Min(Math.Max(ability, 0) / 5, 7)];
+    }
+
+    /// <summary>
+    /// 守備位置（1投～9右）の守備力。外野は3か所共通
+    /// </summary>
+    protected int GetPositionDefence(int position)
+    {
+        switch (position)
+        {
+            case 1: return SkillPitchDefence;
+            case 2: return SkillCacth;
+            case 3: return Skill1B;
+            case 4: return Skill2B;
+            case 5: return Skill3B;
+            case 6: return SkillSS;
+            default: return SkillOutField;
+        }
+    }
+
+    private void SetPositionDefence(int position, int value)
+    {
+        switch (position)
+        {
+            case 1: SkillPitchDefence = value; break;
+            case 2: SkillCacth = value; break;
+            case 3: Skill1B = value; break;
+            case 4: Skill2B = value; break;
+            case 5: Skill3B = value; break;
+            case 6: SkillSS = value; break;
+            default: SkillOutField = value; break;
+        }
     }
 }

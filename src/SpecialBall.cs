@@ -51,6 +51,16 @@ public class SpecialBall
         this.rate = rate;
     }
 
+    public int Rank
+    {
+        get { return rank; }
+    }
+
+    public int Rate
+    {
+        get { return rate; }
+    }
+
     public BallEnum SpecialBallEnum { get; set; }
     public string Name { get; set; }
     public Category CategoryEnum { get; set; }
