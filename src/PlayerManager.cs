@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace SaveData
@@ -8,9 +7,40 @@ namespace SaveData
     /// </summary>
     public static class PlayerManager
     {
-        public static void SwapOtherSchoolPlayers(List<School> schools, object option, bool flag)
+        // 他校の部員数（一学年はその三分の一）
+        const int MEMBERS = 18;
+
+        // 学校ID → 部員
+        static Dictionary<int, List<Player>> otherSchoolPlayers = new Dictionary<int, List<Player>>();
+
+        /// <summary>
+        /// 他校の生徒が一年進む：卒業した生徒が抜け、新入生が入る。
+        /// まだ部員のいない学校は全学年の部員を作る（option は使わない）
+        /// </summary>
+        public static void SwapOtherSchoolPlayers(List<School> schools, object option, bool withNewStudents)
         {
-            throw new NotImplementedException("issue #4");
+            foreach (School school in schools)
+            {
+                if (school.Id == GameData.GetMySchool().Id)
+                {
+                    continue;
+                }
+                List<Player> players;
+                if (!otherSchoolPlayers.TryGetValue(school.Id, out players))
+                {
+                    otherSchoolPlayers[school.Id] = DataCreater.CreatePlayers(school, MEMBERS);
+                    continue;
+                }
+                players.RemoveAll(p => !p.IsStudent(GameData.NowYear));
+                if (withNewStudents)
+                {
+                    foreach (Player player in DataCreater.CreatePlayers(school, MEMBERS / 3))
+                    {
+                        player.EnterYear = GameData.NowYear;
+                        players.Add(player);
+                    }
+                }
+            }
         }
     }
 }

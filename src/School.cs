@@ -24,7 +24,13 @@ public class School
     public int Cooporate { get; set; }
     public int CooporatePreGame { get; set; }
     public int Money { get; set; }
-    public int TotalCost { get; set; }
+    /// <summary>
+    /// 週間コストの上限（学校の財政と後援で上がる）
+    /// </summary>
+    public int TotalCost
+    {
+        get { return 30 + (Money + Cooporate) * 3; }
+    }
     public List<Item> ItemList { get; set; } = new List<Item>();
     public List<TeamSkill> TeamSkills { get; set; } = new List<TeamSkill>();
 

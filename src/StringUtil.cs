@@ -4,10 +4,19 @@
 public static class StringUtil
 {
     /// <summary>
-    /// length 文字を超える分を切り捨てる
+    /// maxLine 行を超える分の行を省く
     /// </summary>
-    public static string OmitString(string str, int length)
+    public static string OmitString(string str, int maxLine)
     {
-        return str.Length > length ? str.Substring(0, length) : str;
+        int index = -1;
+        for (int i = 0; i < maxLine; i++)
+        {
+            index = str.IndexOf('\n', index + 1);
+            if (index < 0)
+            {
+                return str;
+            }
+        }
+        return str.Substring(0, index + 1);
     }
 }
