@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace WindowSort
@@ -8,9 +7,12 @@ namespace WindowSort
     /// </summary>
     public class WindowElement : MonoBehaviour
     {
+        /// <summary>
+        /// 兄弟の最後（一番手前）に移す
+        /// </summary>
         public void SetFront()
         {
-            throw new NotImplementedException("issue #6");
+            transform.SetAsLastSibling();
         }
     }
 }
