@@ -1,16 +1,16 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Training
 {
     /// <summary>
-    /// 予定の表示
+    /// 目標の大会の表示
     /// </summary>
     public class NowEventText : MonoBehaviour
     {
         public void SetText(string text)
         {
-            throw new NotImplementedException("issue #7");
+            transform.Find("Text").GetComponent<Text>().text = text;
         }
     }
 }

@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// 学校リストの行
@@ -8,20 +8,59 @@ public class RawSchoolScript : MonoBehaviour
 {
     public enum TouchMode
     {
-        SelectList,
-        SelectRival
+        SelectList,  // 練習試合の申込先
+        SelectRival  // 特訓の対抗相手
     }
+
+    private const float CHAR_WIDTH = 28f;
+    private const float MIN_WIDTH = 200f;
 
     public TouchMode Mode { get; set; }
     public School School { get; set; }
 
+    /// <summary>
+    /// 行の幅を学校名に合わせる
+    /// </summary>
     public void ResizeText()
     {
-        throw new NotImplementedException("issue #7");
+        RectTransform text = (RectTransform)transform.Find("Text");
+        text.sizeDelta = new Vector2(System.Math.Max(MIN_WIDTH, CHAR_WIDTH * text.GetComponent<Text>().text.Length), text.sizeDelta.y);
     }
 
+    /// <summary>
+    /// リストの全ての行の選択を外す
+    /// </summary>
     public void DeselectAll(object sender)
     {
-        throw new NotImplementedException("issue #7");
+        for (int i = 0; i < transform.parent.childCount; i++)
+        {
+            transform.parent.GetChild(i).Find("Selected").gameObject.SetActive(false);
+        }
+    }
+
+    public void OnClick()
+    {
+        PaneSchoolListScript paneSchoolList = transform.parent.parent.parent.parent.GetComponent<PaneSchoolListScript>();
+        if (Mode == TouchMode.SelectList)
+        {
+            DeselectAll(this);
+            Transform selected = transform.Find("Selected");
+            selected.GetComponent<Text>().text = "選択中";
+            selected.gameObject.SetActive(true);
+
+            paneSchoolList.SelectedSchool = School;
+            PaneSchoolScript paneSchool = paneSchoolList.transform.parent.Find("PaneSchool").GetComponent<PaneSchoolScript>();
+            paneSchool.SetSchool(School);
+            paneSchool.gameObject.SetActive(true);
+            paneSchoolList.CheckGameEnable(School);
+        }
+        else if (GameData.IsSelectSpecialTrainingMode)
+        {
+            // 特訓（対抗策）の相手に決める
+            GameData.GetMySchool().SpecialTrainingId = 1;
+            GameData.GetMySchool().SpecialTrainingRivalId = School.Id;
+            GameData.IsSelectSpecialTrainingMode = false;
+            paneSchoolList.OnBtnClose();
+        }
     }
 }

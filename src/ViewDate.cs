@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Training
 {
@@ -8,9 +8,9 @@ namespace Training
     /// </summary>
     public class ViewDate : MonoBehaviour
     {
-        public void SetDate(int year, int month, int day)
+        public void SetDate(int year, int month, int week)
         {
-            throw new NotImplementedException("issue #7");
+            transform.Find("Text").GetComponent<Text>().text = year + "年目" + month + "月　第" + week + "週";
         }
     }
 }
