@@ -80,6 +80,15 @@ namespace Training
             text.gameObject.SetActive(isSelected);
         }
 
+        /// <summary>
+        /// 行をタッチすると選択して、選手の情報ダイアログを開く（投手は投手用）
+        /// </summary>
+        public void OnClick()
+        {
+            SetSelected(true, false);
+            PanePlayerDialogs.Instance.ShowDialog(Player, true, Player.TrainingPosition == 1 ? PanePlayerDialogMode.PITCHER : PanePlayerDialogMode.FIELDER, null, true);
+        }
+
         public void ResetMotivation()
         {
             GetText("IconMotivation").text = "やる気" + Player.Motivation;

@@ -13,6 +13,7 @@ public class PanePlayerDialogs : MonoBehaviour
     private static readonly string[] positionStrs = { "", "投手", "捕手", "一塁手", "二塁手", "三塁手", "遊撃手", "左翼手", "中堅手", "右翼手" };
 
     private School currentSchool;
+    private Player shownPlayer;
 
     /// <summary>
     /// TrainingSceneScript の "PanePlayerDialogs" から初回に取得する
@@ -61,6 +62,7 @@ public class PanePlayerDialogs : MonoBehaviour
         transform.Find(mode == PanePlayerDialogMode.PITCHER ? "PaneFielderDialog" : "PanePitcherDialog").gameObject.SetActive(false);
         dialog.gameObject.SetActive(true);
 
+        shownPlayer = player;
         Pitcher pitcher = (Pitcher)player;
         School belong = school ?? currentSchool ?? GameData.GetMySchool();
         var rows = new List<string>();
@@ -106,6 +108,31 @@ public class PanePlayerDialogs : MonoBehaviour
         {
             dialog.Find("DspRow" + i).GetComponent<Text>().text = rows[i];
         }
+        // 自校の選手は主将・副主将に指名できる
+        SetCaptainButton(dialog.Find("BtnCaptain"), "主将に指名", isMyPlayer);
+        SetCaptainButton(dialog.Find("BtnSubCaptain"), "副主将に指名", isMyPlayer);
+    }
+
+    private void SetCaptainButton(Transform button, string label, bool isActive)
+    {
+        button.gameObject.SetActive(isActive);
+        button.Find("Text").GetComponent<Text>().text = label;
+    }
+
+    /// <summary>
+    /// 表示中の選手を主将（1）か副主将（2）に指名する。前任者は外れる
+    /// </summary>
+    public void OnBtnCaptain(int captainInt)
+    {
+        foreach (Player player in GameData.GetMyPlayers())
+        {
+            if (player.CaptainInt == captainInt)
+            {
+                player.CaptainInt = 0;
+            }
+        }
+        shownPlayer.CaptainInt = captainInt;
+        TrainingSceneScript.Instance.RefreshLeaders();
     }
 
     private string AbilityRow(string label, int value)

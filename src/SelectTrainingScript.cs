@@ -28,6 +28,16 @@ namespace Training
         }
 
         /// <summary>
+        /// 隣の（i）ボタン：選んでいる練習とその場所のリーダーの情報を開く
+        /// </summary>
+        public void OnBtnInfo()
+        {
+            TrainingStrategy training = TrainingList[GetComponent<Dropdown>().value];
+            if (training != null)
+                PaneTrainingInfoScript.Instance.ShowTrainingInfo(training, transform.parent.Find("SelectLeader").GetComponent<SelectLeaderScript>().GetSelectedLeader());
+        }
+
+        /// <summary>
         /// プレイヤーが練習を選んだら（チュートリアル：練習内容を変えたら選手を動かす説明へ）
         /// </summary>
         private void Update()

@@ -62,8 +62,9 @@ namespace UnityEngine
 
         /// <summary>
         /// The child at path "A/B/C", inactive ones included. No scene file is written, so the
-        /// stand-in stands in for the scene: a missing child is made on lookup, active, except that
-        /// one named "Pane..." (PaneInfo, not Panel) starts inactive, as the scene's panes are hidden until shown.
+        /// stand-in stands in for the scene: a missing child is made on lookup, active, except
+        /// that a scene's pane ("Pane..." right under the scene root: PaneInfo, not Panel) starts
+        /// inactive, as the scene's panes are hidden until shown.
         /// </summary>
         public Transform Find(string path)
         {
@@ -75,7 +76,7 @@ namespace UnityEngine
                 {
                     var made = new GameObject(part);
                     made.transform.SetParent(t);
-                    made.SetActive(!(part.StartsWith("Pane") && part.Length > 4 && char.IsUpper(part[4])));
+                    made.SetActive(!(t.parentTransform is null && part.StartsWith("Pane") && part.Length > 4 && char.IsUpper(part[4])));
                     next = made.transform;
                 }
                 t = next;
