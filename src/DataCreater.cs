@@ -110,13 +110,11 @@ public static class DataCreater
             switch (ball.CategoryEnum)
             {
                 case SpecialBall.Category.Breaking:
+                case SpecialBall.Category.Fall:
                     isFit = armAngle != Pitcher.ArmAngle.Side;
                     break;
                 case SpecialBall.Category.Slider:
                     isFit = armAngle != Pitcher.ArmAngle.Under;
-                    break;
-                case SpecialBall.Category.Fall:
-                    isFit = armAngle != Pitcher.ArmAngle.Side;
                     break;
                 case SpecialBall.Category.Inside:
                     isFit = armAngle != Pitcher.ArmAngle.Over;

@@ -9,14 +9,13 @@ public static class GameUtil
 {
     /// <summary>
     /// スランプ（イップス）脱出の判定。2安打か本塁打の打者、3回以上投げた投手は脱出する。
-    /// 試合でなければ調子が上向きでも脱出し、練習の仮の成績はここで消す
+    /// 試合でなければ練習の仮の成績はここで消す
     /// </summary>
     public static void CheckEscapeSlump(Player player, bool isGame)
     {
         PlayerRecord record = player.PlayerRecord;
         if ((player.IsInSlump && (record.CountHitTmp >= 2 || record.CountHomeRunTmp > 0))
-            || (player.IsYips && record.ThrowIningTmp >= 3)
-            || (!isGame && player.IsInSlump && player.ConditionVelocity > 0))
+            || (player.IsYips && record.ThrowIningTmp >= 3))
         {
             // スランプの境目（調子25）まで戻し、調子の波を上向きに
             player.Condition = Math.Max(player.Condition, 25);
@@ -49,32 +48,23 @@ public static class GameUtil
     }
 
     /// <summary>
-    /// 所属選手の写し（時間を進める前後の比較用。辞書や成績も別の物にする）
+    /// 所属選手の写し（時間を進める前後の比較用）
     /// </summary>
     public static List<Player> CreateTmpPlayerList()
     {
         List<Player> players = new List<Player>();
         foreach (Player player in GameData.GetMyPlayers())
         {
-            Pitcher copy = CopyFields(player, new Pitcher());
-            copy.TrainingDic = new Dictionary<int, int>(player.TrainingDic);
-            copy.SpecialSkills = new Dictionary<Player.Skill, int>(player.SpecialSkills);
-            copy.SpecialBallList = new Dictionary<SpecialBall, int>(copy.SpecialBallList);
-            copy.PlayerRecord = CopyFields(player.PlayerRecord, new PlayerRecord());
+            Pitcher copy = new Pitcher();
+            for (Type type = player.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    field.SetValue(copy, field.GetValue(player));
+                }
+            }
             players.Add(copy);
         }
         return players;
-    }
-
-    private static T CopyFields<T>(object source, T copy)
-    {
-        for (Type type = source.GetType(); type != null; type = type.BaseType)
-        {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                field.SetValue(copy, field.GetValue(source));
-            }
-        }
-        return copy;
     }
 }

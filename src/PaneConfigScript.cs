@@ -6,24 +6,12 @@ using UnityEngine.UI;
 /// </summary>
 public class PaneConfigScript : MonoBehaviour
 {
-    private static PaneConfigScript instance;
-
     /// <summary>
-    /// 育成画面の設定画面（非表示のうちは起動していないので、その時は探す）
+    /// 育成画面の設定画面
     /// </summary>
     public static PaneConfigScript Instance
     {
-        get
-        {
-            if (instance == null)
-                instance = GameObject.Find("TrainingScene").transform.Find("PaneConfig").GetComponent<PaneConfigScript>();
-            return instance;
-        }
-    }
-
-    private void Awake()
-    {
-        instance = this;
+        get { return GameObject.Find("TrainingScene").transform.Find("PaneConfig").GetComponent<PaneConfigScript>(); }
     }
 
     public void Show()

@@ -98,11 +98,11 @@ public class Pitcher : Catcher
     }
 
     /// <summary>
-    /// 腕の角度による球速補正を置き換える（isAddなら足す）
+    /// 腕の角度による球速補正を置き換える
     /// </summary>
     public void SetNowArmAngleEffect(int effect, bool isAdd)
     {
-        nowArmAngleEffect = isAdd ? nowArmAngleEffect + effect : effect;
+        nowArmAngleEffect = effect;
     }
 
     /// <summary>

@@ -24,25 +24,29 @@ public class PlayerDao
     {
         List<Player> players = new List<Player>();
         if (File.Exists(GetPath()))
+        {
             players = JsonConvert.DeserializeObject<List<Player>>(File.ReadAllText(GetPath()), SavedGame.Settings);
+        }
         foreach (Player player in GameData.GetMyPlayers())
         {
             int index = players.FindIndex(p => p.Id == player.Id);
             if (index >= 0)
+            {
                 players[index] = player;
+            }
             else
+            {
                 players.Add(player);
+            }
         }
         return players;
     }
 
     /// <summary>
-    /// isSaveなら、全選手として保存する
+    /// 全選手として保存する
     /// </summary>
     public void SaveTmpMyAllPlayers(List<Player> players, bool isSave)
     {
-        if (!isSave)
-            return;
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(GetPath(), JsonConvert.SerializeObject(players, SavedGame.Settings));
     }

@@ -7,11 +7,14 @@ namespace SaveData
     /// </summary>
     public static class PlayerManager
     {
-        // 他校の部員数（一学年はその三分の一）
+        // 他校の部員数
         const int MEMBERS = 18;
 
         // 学校ID → 部員
         static Dictionary<int, List<Player>> otherSchoolPlayers = new Dictionary<int, List<Player>>();
+
+        // 他校の選手のID（自校の選手と重ならないよう負の数）
+        static int lastId = 0;
 
         /// <summary>
         /// 他校の生徒が一年進む：卒業した生徒が抜け、新入生が入る。
@@ -26,19 +29,23 @@ namespace SaveData
                     continue;
                 }
                 List<Player> players;
+                List<Player> newPlayers = new List<Player>();
                 if (!otherSchoolPlayers.TryGetValue(school.Id, out players))
                 {
-                    otherSchoolPlayers[school.Id] = DataCreater.CreatePlayers(school, MEMBERS);
-                    continue;
+                    newPlayers = otherSchoolPlayers[school.Id] = DataCreater.CreatePlayers(school, MEMBERS);
                 }
-                players.RemoveAll(p => !p.IsStudent(GameData.NowYear));
-                if (withNewStudents)
+                else
                 {
-                    foreach (Player player in DataCreater.CreatePlayers(school, MEMBERS / 3))
+                    players.RemoveAll(p => !p.IsStudent(GameData.NowYear));
+                    if (withNewStudents)
                     {
-                        player.EnterYear = GameData.NowYear;
-                        players.Add(player);
+                        newPlayers = DataCreater.InitPlayerList(school, false, new Manager(), DataCreater.CreateSpecialBallGacha(), 0, GameData.NowYear);
+                        players.AddRange(newPlayers);
                     }
+                }
+                foreach (Player player in newPlayers)
+                {
+                    player.Id = --lastId;
                 }
             }
         }

@@ -16,7 +16,9 @@ public class PropertyDao
     {
         string path = Path.Combine(Application.persistentDataPath, FILE_NAME);
         if (!File.Exists(path))
+        {
             return "";
+        }
         return (string)JObject.Parse(File.ReadAllText(path))["ShareKey"] ?? "";
     }
 }

@@ -34,8 +34,7 @@ namespace SaveData
         public int TutorialPhase;
         public Dictionary<GameData.HelpKey, bool> HelpEventFlags;
 
-        // Every field of the game's objects is kept as it is (their properties compute), with shared
-        // objects such as Person.SchoolBelong kept shared; players keep their class.
+        // 全フィールドをそのまま保存（共有の物は共有のまま、選手はクラスも）
         internal static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
         {
             ContractResolver = new FieldResolver(),
@@ -75,13 +74,17 @@ namespace SaveData
             {
                 saved.TrainingPlans[day.Key] = new Dictionary<int, TrainingStrategy.TrainingPlan?>();
                 foreach (var place in day.Value)
+                {
                     saved.TrainingPlans[day.Key][place.Key] = place.Value?.TrainingPlanEnum;
+                }
             }
             foreach (var day in GameData.TrainingLeaders)
             {
                 saved.TrainingLeaders[day.Key] = new Dictionary<int, int?>();
                 foreach (var place in day.Value)
+                {
                     saved.TrainingLeaders[day.Key][place.Key] = place.Value?.Id;
+                }
             }
             return saved;
         }
@@ -123,16 +126,24 @@ namespace SaveData
         public void SetDayPlan(int day)
         {
             foreach (var place in TrainingPlans[day])
+            {
                 GameData.TrainingPlans[day][place.Key] = place.Value == null ? null : GameDictionalies.GetTrainingStrategy(place.Value.Value);
+            }
             foreach (var place in TrainingLeaders[day])
+            {
                 GameData.TrainingLeaders[day][place.Key] = place.Value == null ? null : GameData.GetPerson(place.Value.Value);
+            }
             foreach (Player player in GameData.GetMyPlayers())
             {
                 Player savedPlayer = Players.Find(p => p.Id == player.Id);
                 if (savedPlayer != null && savedPlayer.TrainingDic.ContainsKey(day))
+                {
                     player.TrainingDic[day] = savedPlayer.TrainingDic[day];
+                }
                 else
+                {
                     player.TrainingDic.Remove(day);
+                }
             }
         }
 
@@ -148,13 +159,14 @@ namespace SaveData
         public static SavedGame Read(int slot)
         {
             if (!File.Exists(GetPath(slot)))
+            {
                 return null;
+            }
             return JsonConvert.DeserializeObject<SavedGame>(File.ReadAllText(GetPath(slot)), Settings);
         }
 
         /// <summary>
-        /// Every instance field (auto-property backing fields included, down the class chain), named
-        /// "DeclaringClass.field"; no engine objects or delegates.
+        /// 全インスタンスフィールド（基底クラスまで、"クラス名.フィールド名"）。エンジンの物とデリゲートは除く
         /// </summary>
         private class FieldResolver : DefaultContractResolver
         {
@@ -166,7 +178,9 @@ namespace SaveData
                     foreach (FieldInfo field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     {
                         if (!typeof(Delegate).IsAssignableFrom(field.FieldType) && !typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType))
+                        {
                             fields.Add(field);
+                        }
                     }
                 }
                 return fields;
@@ -183,7 +197,7 @@ namespace SaveData
         }
 
         /// <summary>
-        /// Pitcher.SpecialBallList: kept by ball kind, read back as the balls of GameData.GetAllSpecialBalls (in order).
+        /// Pitcher.SpecialBallList：球種で保存し、GameData.GetAllSpecialBallsの球として読み戻す
         /// </summary>
         private class SpecialBallListConverter : JsonConverter<Dictionary<SpecialBall, int>>
         {
@@ -202,7 +216,9 @@ namespace SaveData
             {
                 var balls = new Dictionary<SpecialBall, int>();
                 foreach (JProperty ball in JObject.Load(reader).Properties())
+                {
                     balls.Add(GameData.GetAllSpecialBalls()[Enum.Parse<SpecialBall.BallEnum>(ball.Name).GetHashCode()], (int)ball.Value);
+                }
                 return balls;
             }
         }

@@ -18,10 +18,14 @@ public class ScreenDao
     public void LoadScreen()
     {
         if (!File.Exists(GetPath()))
+        {
             return;
+        }
         var saved = JsonConvert.DeserializeObject<Dictionary<ConfigData.ScreenUIKey, int>>(File.ReadAllText(GetPath()));
         foreach (KeyValuePair<ConfigData.ScreenUIKey, int> status in saved)
+        {
             ConfigData.ScreenStatus[status.Key] = status.Value;
+        }
     }
 
     /// <summary>

@@ -8,8 +8,8 @@ using System.Collections.Generic;
 /// </summary>
 public static class TournamentManager
 {
-    // 地区大会の出場校数
-    const int LOCAL_FINAL_SCHOOLS = 8;
+    // 地区大会の回戦数（出場は 1 << 3 = 8校）
+    const int LOCAL_FINAL_ROUNDS = 3;
 
     public static List<List<TournamentEntry>> TournamentTable { get; set; } = new List<List<TournamentEntry>>();
 
@@ -62,9 +62,9 @@ public static class TournamentManager
         }
         others.RemoveAll(s => s.Id == GameData.GetMySchool().Id);
         others.Sort((a, b) => b.Popular - a.Popular);
-        others.RemoveRange(LOCAL_FINAL_SCHOOLS - 1, others.Count - (LOCAL_FINAL_SCHOOLS - 1));
+        others.RemoveRange((1 << LOCAL_FINAL_ROUNDS) - 1, others.Count - ((1 << LOCAL_FINAL_ROUNDS) - 1));
         Shuffle(others);
-        CreateTable(others, 3, 0, false);
+        CreateTable(others, LOCAL_FINAL_ROUNDS, 0, false);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public static class TournamentManager
     }
 
     /// <summary>
-    /// 我が校の試合（round 試合目から。isAllRounds なら決勝まで）をスケジュールに入れる。
+    /// 我が校の試合（1試合目から決勝まで）をスケジュールに入れる。
     /// 試合は抽選日の10日後から3日おき
     /// </summary>
     public static void TournamentToSchedule(List<GameSchedule> gameScheduleList, bool isAllRounds, int round)
@@ -161,11 +161,9 @@ public static class TournamentManager
         int slot = TournamentTable[0].FindIndex(e => e.School != null && e.School.Id == GameData.GetMySchool().Id);
         // 1回戦が不戦勝なら我が校の1試合目は2回戦
         int offset = TournamentTable[0][slot ^ 1].School == null ? 1 : 0;
-        int lastGame = isAllRounds ? TournamentTable.Count - 1 - offset : round;
         int lotteryTurn = GameData.GetLastLotteryTurn();
 
-        gameScheduleList.RemoveAll(g => g.IsTournament && g.TournamentRound >= round);
-        for (int game = round; game <= lastGame; game++)
+        for (int game = 1; game <= TournamentTable.Count - 1 - offset; game++)
         {
             int tableRound = game + offset;
             GameSchedule schedule = new GameSchedule();

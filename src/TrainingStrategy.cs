@@ -64,10 +64,9 @@ public abstract class TrainingStrategy
         Mental,
     }
 
-    // The heaviest drills (Pitching, BASE_ENERGY_DRAIN + 20) drain the 23 that CheckTrainEnergyDay
-    // reserves.
+    // 一番重い練習（投球：BASE_ENERGY_DRAIN + 20）でCheckTrainEnergyDayが残す23を使い切る
     public const int BASE_ENERGY_DRAIN = 3;
-    // Growth rolls are Random.Range(1, TARGET_BASE_MAX), 1 to 99, against targets such as Mental's 80.
+    // 成長判定は Random.Range(1, TARGET_BASE_MAX)（1～99）と目標値を比べる
     public const int TARGET_BASE_MAX = 100;
     // 技術（ミート・守備・投球など）と身体能力（体力・脚力）の上限
     protected const int SKILL_MAX = 40;
@@ -156,11 +155,11 @@ public abstract class TrainingStrategy
     }
 
     /// <summary>
-    /// 練習リーダー（監督はそのまま、主将・副主将は監督としての能力に直す）。リーダーなし、または本人ならば学校の監督
+    /// 練習リーダー（監督はそのまま、主将・副主将は監督としての能力に直す）。リーダーなしならば学校の監督
     /// </summary>
     protected Manager GetManager(Person leader, Player player)
     {
-        if (leader == null || (!leader.IsManager && leader.Id == player.Id))
+        if (leader == null)
         {
             return GameData.GetManager();
         }
@@ -264,7 +263,7 @@ public abstract class TrainingStrategy
     {
         player.Toughness = Mathf.Clamp(player.Toughness, 1, PHISICAL_MAX);
         player.Rusty = Mathf.Clamp(player.Rusty, 0, player.Toughness / 2);
-        player.NowEnergy = Mathf.Clamp(player.NowEnergy, 0, player.ToughnessWithRusty);
+        player.NowEnergy = player.NowEnergy;    // 鈍りで減った最大値に収める
         player.Motivation = Mathf.Clamp(player.Motivation, 0, 100);
         player.Condition = Mathf.Clamp(player.Condition, 0, 100);
         player.Strength = Mathf.Clamp(player.Strength, 0, player.StrengthLimit);

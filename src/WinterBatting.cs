@@ -1,7 +1,7 @@
 /// <summary>
 /// 冬季練習（身体＋打撃強化）
 /// </summary>
-public class WinterBatting : TrainingStrategy
+public class WinterBatting : TeeBatting
 {
     public WinterBatting()
     {
@@ -20,34 +20,20 @@ public class WinterBatting : TrainingStrategy
     }
 
     /// <summary>
-    /// 週に一度の冬季練習。筋力・体力が伸び、ミートと長打を同じ判定値で判定する（王様タイプは目標値＋20）
+    /// 週に一度の冬季練習。筋力・体力が伸び、ミートと長打はティー打撃と同じ判定
     /// </summary>
     public override void DoTraining(Player player, Person leader, TrainingResultLog log)
     {
-        Manager manager = GetManager(leader, player);
-        player.Motivation += -baseMotivateDrain + GetLeadCompatiEffect(manager, player);
-
         player.Strength += 1;
         player.Toughness += 1;
+        base.DoTraining(player, leader, log);
+    }
 
-        int target = GetTargetValue(player, player.SenceBatting, manager.SkillBat);
-        if (player.Character == 0) //王様タイプ
-        {
-            target += 20;
-        }
-        int targetRate = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
-        if ((target - player.SkillBat * 2) * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillBat) >= targetRate)
-        {
-            player.SkillBat += GetUpWithMotivation(player);
-        }
-        if ((target - player.SkillLongHit * 2) * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit) >= targetRate)
-        {
-            player.SkillLongHit += GetUpWithMotivation(player);
-        }
-
-        player.NowEnergy -= baseEnergyDrain;
-        CenterCondition(player);
-
-        AfterTraining(player, leader, log);
+    /// <summary>
+    /// 王様タイプは目標値＋20
+    /// </summary>
+    protected override int GetTargetValue(Player player, int sence, int leaderskill)
+    {
+        return base.GetTargetValue(player, sence, leaderskill) + (player.Character == 0 ? 20 : 0);
     }
 }

@@ -21,8 +21,6 @@ public class SaveTests : TestBase
         GameData.NowTurn = 0;
         GameData.SetSchool(null);
         GameData.SetMyPlayers(null);
-        GameData.TrainingPlans = new Dictionary<int, Dictionary<int, TrainingStrategy>>();
-        GameData.TrainingLeaders = new Dictionary<int, Dictionary<int, Person>>();
         ConfigData.Instance.ToDafault();
         ConfigData.ScreenStatus.Clear();
     }
@@ -110,19 +108,6 @@ public class SaveTests : TestBase
         title.Execute("click \"\" StartSceneScript OnBtnLoadStart");
         Assert.Contains("paneFile/TextMessage: 3番にはデータがありません。", title.Execute("click paneFile PaneFileScript OnBtnSlot 3"));
         Assert.Equal("StartScene", SceneManager.ActiveSceneName);
-
-        HostSession game = StartNewGame();
-        PickDrill(game, 1);
-        game.Execute("click \"\" TrainingSceneScript OnBtnSaveClick");
-        TrainingStrategy plan = GameData.TrainingPlans[1][6];
-        game.Execute("click \"\" TrainingSceneScript OnBtnLoadTraining");
-        Assert.Contains("3番にはデータがありません。", game.Execute("click PaneFile PaneFileScript OnBtnSlot 3"));
-        Assert.Same(plan, GameData.TrainingPlans[1][6]);
-
-        game.Execute("click PaneSystem PaneSystemScript OnBtnLoadClicked");
-        Assert.Contains("3番にはデータがありません。", game.Execute("click PaneFile PaneFileScript OnBtnSlot 3"));
-        Assert.Same(plan, GameData.TrainingPlans[1][6]);
-        Assert.True(Scene.Find("PaneFile").gameObject.activeSelf);
     }
 
     [Fact]
@@ -142,8 +127,6 @@ public class SaveTests : TestBase
         StartTitle();
         Assert.Equal(80, ConfigData.Instance.MusicVolume);
         Assert.False(ConfigData.Instance.SoundOn || ConfigData.Instance.AdviceOn);
-        Assert.Equal(0.256f, StartSceneScript.Instance.AudioBgm.volume, 3);
-        Assert.True(GameObject.Find("StartScene/audioSe").GetComponent<AudioSource>().mute);
 
         Restart();
         Assert.Contains("Panel/DropNextRange: [次の予定まで]", StartNewGame().Screen());

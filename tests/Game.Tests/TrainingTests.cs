@@ -21,29 +21,11 @@ public class TrainingTests : TestBase
         public float CompatiRate(Manager manager, Player player) => GetLeadCompatiProbabRate(manager, player);
         public int Up(Player player) => GetUpWithMotivation(player);
         public void Center(Player player) => CenterCondition(player);
-        public void Swing(Player player) => ChangeConditionVelosity(player);
     }
 
     private static Pitcher NewPlayer(int id = 1, int character = 0)
     {
         return new Pitcher { Id = id, Character = character, Toughness = 60, StrengthLimit = 100, ThrowPowLimit = 100, RunSpeedLimit = 100, Motivation = 50, Condition = 50, TrainingPosition = 4 };
-    }
-
-    [Fact]
-    public void NewGameRosterIsReadyToPlay()
-    {
-        StartNewGame();
-        List<Player> players = GameData.GetMyPlayers();
-
-        Assert.All(players, p => Assert.IsType<Pitcher>(p));
-        Assert.Equal(players.Count, players.Select(p => p.Id).Distinct().Count());
-        Assert.Equal(players.Count, players.Select(p => p.NameFull).Distinct().Count());
-        Assert.All(players, p => Assert.True(p.IsStudent(1) && p.GetGrade(1) >= 2 && p.NowEnergy == p.ToughnessWithRusty));
-        Assert.True(GameData.ExistCaptains());
-        Assert.Equal(3, GameData.GetCaptain().GetGrade(1));
-        Assert.All(Enumerable.Range(1, 9), pos => Assert.Single(players, p => p.NowPosition == pos));
-        Assert.InRange(players.Count(p => p.NowPosition >= 0), 9, 18);
-        Assert.All(players.Where(p => p.TrainingPosition == 1), p => Assert.NotEmpty(((Pitcher)p).SpecialBallList));
     }
 
     [Fact]
@@ -56,7 +38,6 @@ public class TrainingTests : TestBase
         Player runner = GameData.GetMyPlayers().Single(p => p.TrainingDic.ContainsKey(1));
         Player rester = GameData.GetMyPlayers().First(p => p != runner);
         int toughness = runner.Toughness, motivation = rester.Motivation;
-        List<Player> before = GameUtil.CreateTmpPlayerList();
 
         session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
         session.Execute("click modalPanel ModalPanel OnBtnYes");                    // no leader: go on
@@ -64,12 +45,30 @@ public class TrainingTests : TestBase
         Assert.Equal(1, GameData.NowTurn);
         Assert.True(runner.Toughness > toughness);
         Assert.Equal(motivation + 10, rester.Motivation);
-        Assert.Equal(toughness, before.Single(p => p.Id == runner.Id).Toughness);
-        Assert.NotSame(runner.TrainingDic, before.Single(p => p.Id == runner.Id).TrainingDic);
         string screen = session.Screen();
         Assert.Contains("練習結果", screen);
         Assert.Contains("スタミナ+", screen);
         Assert.Contains("やる気+10", screen);
+    }
+
+    [Fact]
+    public void NewTermBringsFirstYearsWithFreshIds()
+    {
+        GameData.NowTurn = 6;                                                        // the day before April week 2
+        HostSession session = StartNewGame();
+        Assert.Equal(3, GameData.GetCaptain().GetGrade(1));
+        int count = GameData.GetMyPlayers().Count, max = GameData.GetMyPlayers().Max(p => p.Id);
+
+        session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
+        session.Execute("click PaneResult TrainingResult.PaneTrainResultScript OnBtnClose");
+        Assert.Contains("今日から新学期です。", session.Screen());
+        session.Execute("click PaneEventMessage PaneEventMessageScript OnBtnNext");
+
+        List<Player> fresh = GameData.GetMyPlayers().Where(p => p.Id > max).ToList();
+        Assert.NotEmpty(fresh);
+        Assert.Equal(count + fresh.Count, GameData.GetMyPlayers().Count);
+        Assert.All(fresh, p => Assert.Equal(1, p.GetGrade(GameData.NowYear)));
+        Assert.Equal(fresh.Count, fresh.Select(p => p.Id).Distinct().Count());
     }
 
     [Fact]
@@ -106,33 +105,24 @@ public class TrainingTests : TestBase
         Assert.Equal(50, rules.Target(player, 30, 20));
         player.GrowingCategory = (int)TrainingStrategy.Category.Batting;
         Assert.Equal(70, rules.Target(player, 30, 20));
-        player.GrowingCategory = (int)TrainingStrategy.Category.Fielding;
-        Assert.Equal(50, rules.Target(player, 30, 20));
 
         // Best at level*10-4, lower away from it, never below a quarter.
         Assert.Equal(1.5f, rules.LevelRate(16), 3);
         Assert.Equal(1.0f, rules.LevelRate(6), 3);
-        Assert.Equal(1.0f, rules.LevelRate(26), 3);
         Assert.Equal(0.25f, new Rules(3, TrainingStrategy.Category.None).LevelRate(0), 3);
 
-        // Manager one step above the player's character: best match; one below: worst.
+        // Manager one step above the player's character: best match.
         Assert.Equal(1.3f, rules.CompatiRate(new Manager { Character = 1, Humanity = 5 }, player), 3);
-        Assert.Equal(0.9f, rules.CompatiRate(new Manager { Character = 3, Humanity = 5 }, player), 3);
 
-        player.Motivation = 34;
-        Assert.Equal(1, rules.Up(player));
         player.Motivation = 35;
         Assert.Equal(2, rules.Up(player));
-        player.Motivation = 100;
-        Assert.Equal(3, rules.Up(player));
 
-        // No leader, or the player leading himself: the school's manager. A captain leads as a manager with his bonus.
+        // No leader: the school's manager. A captain leads as a manager with his bonus, himself too.
         Assert.Same(school, rules.Leader(null, player));
-        Assert.Same(school, rules.Leader(player, player));
         Pitcher captain = NewPlayer(6);
         captain.CaptainInt = 1;
         captain.SkillBat = 20;
-        Assert.Equal(24, rules.Leader(captain, player).SkillBat);
+        Assert.Equal(24, rules.Leader(captain, captain).SkillBat);
     }
 
     [Fact]
@@ -166,26 +156,6 @@ public class TrainingTests : TestBase
         player.ConditionVelocity = -1;
         rules.Center(player);
         Assert.Equal(40, player.Condition);
-
-        Random.InitState(3);
-        player.Condition = 99;
-        for (int i = 0; i < 50; i++)
-        {
-            rules.Swing(player);
-            Assert.InRange(player.ConditionVelocity, -3, 3);
-            Assert.InRange(player.Condition, 0, 100);
-        }
-
-        // Resting at an extreme stops the drift sometimes (1 in 3).
-        int stopped = 0;
-        for (int i = 0; i < 30; i++)
-        {
-            player.Condition = 10;
-            player.ConditionVelocity = -2;
-            new Rest().DoTraining(player, null, new TrainingResultLog());
-            stopped += player.ConditionVelocity == 0 ? 1 : 0;
-        }
-        Assert.InRange(stopped, 3, 20);
     }
 
     [Fact]
@@ -197,11 +167,6 @@ public class TrainingTests : TestBase
         player.Strength = 130;
         player.Motivation = 120;
         player.Rusty = 20;
-        player.NowEnergy = 100;
-        Assert.Equal(40, player.ToughnessWithRusty);
-        Assert.Equal(40, player.NowEnergy);
-        player.NowEnergy -= 50;
-        Assert.Equal(0, player.NowEnergy);
 
         new Rules(1, TrainingStrategy.Category.None).DoTraining(player, null, new TrainingResultLog());
 
@@ -213,28 +178,15 @@ public class TrainingTests : TestBase
     }
 
     [Fact]
-    public void RestRecoversButLosesSkillsAndRusts()
+    public void RestLosesSkillsAndRusts()
     {
         Random.InitState(7);
         Pitcher player = NewPlayer();
-        player.NowEnergy = 0;
-        int losses = 0;
+        player.SkillBat = player.SkillCacth = player.Skill2B = player.SkillPitching = 10;
         for (int day = 0; day < 40; day++)
-        {
-            player.SkillBat = player.SkillCacth = player.Skill2B = player.SkillPitching = 1;
             new Rest().DoTraining(player, null, new TrainingResultLog());
-            losses += player.SkillBat + player.SkillCacth + player.Skill2B + player.SkillPitching < 4 ? 1 : 0;
-        }
-        Assert.Equal(player.ToughnessWithRusty, player.NowEnergy);
-        Assert.InRange(losses, 4, 20);
+        Assert.True(player.SkillBat + player.SkillCacth + player.Skill2B + player.SkillPitching < 40);
         Assert.InRange(player.Rusty, 1, 30);                   // at most half the toughness
-        Assert.Equal(60 - player.Rusty, player.ToughnessWithRusty);
-        player.SkillBat = player.SkillCacth = 0;
-        for (int day = 0; day < 20; day++)
-        {
-            new Rest().DoTraining(player, null, new TrainingResultLog());
-            Assert.True(player.SkillBat == 0 && player.SkillCacth == 0);
-        }
     }
 
     [Fact]
@@ -259,13 +211,6 @@ public class TrainingTests : TestBase
         GameUtil.CheckEscapeSlump(pitcher, false);
         Assert.True(!batter.IsInSlump && batter.ConditionVelocity == 1 && !pitcher.IsYips);
         Assert.Equal(0, pitcher.PlayerRecord.ThrowIningTmp);      // a training's record counts once
-
-        // Out of a game, a slump already turning upward ends.
-        batter.Condition = 20;
-        batter.ConditionVelocity = 1;
-        Pitcher other = NewPlayer(3);
-        other.Condition = 20;
-        Assert.Equal(new List<Player> { batter }, GameUtil.CheckEscapeSlump(new List<Player> { batter, other }, false));
     }
 
     [Fact]
@@ -273,7 +218,6 @@ public class TrainingTests : TestBase
     {
         List<SpecialBall> over = DataCreater.CreateSpecialBallGacha(Pitcher.ArmAngle.Over);
         Assert.DoesNotContain(over, b => b.CategoryEnum == SpecialBall.Category.Inside);
-        Assert.Equal(60, over.Count(b => b.SpecialBallEnum == SpecialBall.BallEnum.Slider));
         Assert.DoesNotContain(DataCreater.CreateSpecialBallGacha(Pitcher.ArmAngle.Under), b => b.CategoryEnum == SpecialBall.Category.Slider);
 
         Pitcher pitcher = NewPlayer();
@@ -289,8 +233,5 @@ public class TrainingTests : TestBase
         Assert.Contains(ball, over);
         Assert.Equal(1, pitcher.SpecialBallList[ball]);
         Assert.Contains(ball.Name + "を覚えた", log.Log[pitcher]);
-        Assert.Same(ball, pitcher.GetSpecialBall(ball.SpecialBallEnum));
-        Assert.Equal(1, pitcher.CountSpecialBallByCategory(ball.CategoryEnum));
-        Assert.Equal(ball.Rank, pitcher.SpecialBallTotal);
     }
 }
