@@ -35,7 +35,9 @@ public class HostSession
     {
         List<string> args = Split(commandLine);
         if (args.Count == 0)
+        {
             return "";
+        }
         var output = new StringBuilder();
         int errors = Engine.Errors.Count;
         int frames = 1;
@@ -49,7 +51,7 @@ public class HostSession
                     Click(Find(args[1]), args[2], args[3], args.Count > 4 ? args[4] : null);
                     break;
                 case "select":
-                    Find(args[1]).GetComponent<Dropdown>().value = int.Parse(args[2]);
+                    Select(Find(args[1]).GetComponent<Dropdown>(), int.Parse(args[2]));
                     break;
                 case "drag":
                     Drag(Find(args[1]), Find(args[2]));
@@ -75,16 +77,24 @@ public class HostSession
         Engine.Frame(frames);
         // A scene loaded at the end of the frame gets one more, which runs its Start.
         if (SceneManager.ActiveSceneName != scene)
+        {
             Engine.Frame();
+        }
         foreach (Exception e in Engine.Errors.Skip(errors))
+        {
             output.AppendLine(ErrorLine(e));
+        }
         List<KeyValuePair<string, string>> now = ScreenLines();
         var before = shown.ToDictionary(l => l.Key, l => l.Value);
         var keys = new HashSet<string>(now.Select(l => l.Key));
         foreach (var line in shown.Where(l => !keys.Contains(l.Key)))
+        {
             output.AppendLine("- " + line.Value);
+        }
         foreach (var line in now.Where(l => !before.TryGetValue(l.Key, out string old) || old != l.Value))
+        {
             output.AppendLine("+ " + line.Value);
+        }
         shown = now;
         return output.ToString();
     }
@@ -109,12 +119,16 @@ public class HostSession
             ParameterInfo[] parameters = method.GetParameters();
             int required = parameters.Count(p => !p.IsOptional);
             if (arg == null ? required > 0 : parameters.Length == 0 || required > 1)
+            {
                 continue;
+            }
             object[] values = parameters.Select(p => Type.Missing).ToArray();
             if (arg != null)
             {
                 if (!TryParse(arg, parameters[0].ParameterType, out object value))
+                {
                     continue;
+                }
                 values[0] = value;
             }
             method.Invoke(component, values);
@@ -127,26 +141,54 @@ public class HostSession
     {
         value = text;
         if (type == typeof(int) && int.TryParse(text, out int i))
+        {
             value = i;
+        }
         else if (type == typeof(bool) && bool.TryParse(text, out bool b))
+        {
             value = b;
+        }
         else if (type != typeof(string))
+        {
             return false;
+        }
         return true;
     }
 
-    /// <summary>A row dropped on a field, through the components' own drag and drop handlers.</summary>
+    /// <summary>A dropdown the player can reach (a disabled one, as on a past day, takes no choice).</summary>
+    static void Select(Dropdown dropdown, int value)
+    {
+        if (!dropdown.isActiveAndEnabled)
+        {
+            throw new InvalidOperationException(dropdown.name + " is locked");
+        }
+        dropdown.value = value;
+    }
+
+    /// <summary>A row dropped on a field, through the components' own drag and drop handlers (none reach an inactive object).</summary>
     static void Drag(GameObject row, GameObject field)
     {
+        if (!row.activeInHierarchy || !field.activeInHierarchy)
+        {
+            throw new InvalidOperationException((row.activeInHierarchy ? field : row).name + " is not shown");
+        }
         var data = new PointerEventData { pointerDrag = row, position = field.transform.position };
         foreach (IBeginDragHandler handler in row.GetComponents<IBeginDragHandler>())
+        {
             handler.OnBeginDrag(data);
+        }
         foreach (IDragHandler handler in row.GetComponents<IDragHandler>())
+        {
             handler.OnDrag(data);
+        }
         foreach (IDropHandler handler in field.GetComponents<IDropHandler>())
+        {
             handler.OnDrop(data);
+        }
         foreach (IEndDragHandler handler in row.GetComponents<IEndDragHandler>())
+        {
             handler.OnEndDrag(data);
+        }
     }
 
     /// <summary>Stands in for InitialScene (not part of this code): a school, manager, support manager and roster, then TrainingScene.</summary>
@@ -176,7 +218,9 @@ public class HostSession
     {
         GameObject root = Engine.SceneRoot ?? throw new InvalidOperationException("no scene loaded");
         if (path == "")
+        {
             return root;
+        }
         List<string> parts = path.Split('/').ToList();
         Transform t = root.transform;
         if (path.StartsWith("/"))
@@ -189,7 +233,9 @@ public class HostSession
             Transform parent = t;
             t = part.Contains('#') ? Pick(Children(parent), part) : parent.Find(part);
             if (t == null)
+            {
                 throw new ArgumentException("no " + part + " in " + path);
+            }
         }
         return t.gameObject;
     }
@@ -209,28 +255,44 @@ public class HostSession
         var lines = new List<KeyValuePair<string, string>>();
         List<Transform> roots = Engine.Roots.Select(g => g.transform).ToList();
         foreach (Transform root in roots)
+        {
             Walk(root, root.gameObject == Engine.SceneRoot ? "" : "/" + Label(root, roots), lines);
+        }
         lines.Add(new KeyValuePair<string, string>("scene", "scene: " + SceneManager.ActiveSceneName));
         if (SceneManager.RequestedScene != null)
+        {
             lines.Add(new KeyValuePair<string, string>("requested", "requested scene: " + SceneManager.RequestedScene));
+        }
         if (Application.QuitRequested)
+        {
             lines.Add(new KeyValuePair<string, string>("quit", "quit"));
+        }
         return lines;
     }
 
     static void Walk(Transform t, string path, List<KeyValuePair<string, string>> lines)
     {
         if (!t.gameObject.activeSelf)
+        {
             return;
+        }
         foreach (Text text in t.gameObject.GetComponents<Text>().Where(x => x.enabled && !string.IsNullOrEmpty(x.text)))
+        {
             Add(lines, path, path + ": " + text.text.Replace("\n", "\\n"));
-        foreach (Dropdown dropdown in t.gameObject.GetComponents<Dropdown>().Where(x => x.enabled))
-            Add(lines, path, path + ": [" + dropdown.options.ElementAtOrDefault(dropdown.value)?.text + "]");
+        }
+        foreach (Dropdown dropdown in t.gameObject.GetComponents<Dropdown>())
+        {
+            Add(lines, path, path + ": [" + dropdown.options.ElementAtOrDefault(dropdown.value)?.text + "]" + (dropdown.enabled ? "" : " (locked)"));
+        }
         foreach (AudioSource audio in t.gameObject.GetComponents<AudioSource>().Where(x => x.enabled))
+        {
             Add(lines, path, path + ": sound " + (audio.clip ? audio.clip.name : "-") + " volume " + audio.volume.ToString("0.###") + (audio.mute ? " muted" : ""));
+        }
         List<Transform> children = Children(t);
         foreach (Transform child in children)
+        {
             Walk(child, (path == "" ? "" : path + "/") + Label(child, children), lines);
+        }
     }
 
     static string Label(Transform t, List<Transform> siblings)
@@ -242,7 +304,9 @@ public class HostSession
     static void Add(List<KeyValuePair<string, string>> lines, string key, string line)
     {
         while (lines.Any(l => l.Key == key))
+        {
             key += "'";
+        }
         lines.Add(new KeyValuePair<string, string>(key, line));
     }
 
@@ -262,7 +326,9 @@ public class HostSession
             else if (char.IsWhiteSpace(c) && !quoted)
             {
                 if (any)
+                {
                     args.Add(current.ToString());
+                }
                 current.Clear();
                 any = false;
             }
@@ -273,7 +339,9 @@ public class HostSession
             }
         }
         if (any)
+        {
             args.Add(current.ToString());
+        }
         return args;
     }
 }

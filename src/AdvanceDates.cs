@@ -18,7 +18,9 @@ namespace Training
         {
             Dropdown dropdown = TrainingSceneScript.Instance.transform.Find("Panel/DropNextRange").GetComponent<Dropdown>();
             if (dropdown.options.Count == 0)
+            {
                 dropdown.AddOptions(RANGE_NAMES);
+            }
             return dropdown;
         }
 

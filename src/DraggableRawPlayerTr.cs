@@ -74,7 +74,9 @@ namespace Training
         public void SetSelected(bool isSelected, bool isOthersDeselected)
         {
             if (isSelected && !isOthersDeselected)
+            {
                 TrainingSceneScript.Instance.DeselectRawPlayers();
+            }
             Text text = GetText("Selected");
             text.text = "選択中";
             text.gameObject.SetActive(isSelected);
@@ -110,7 +112,9 @@ namespace Training
         public void OnEndDrag(PointerEventData eventData)
         {
             if (contentBeforeDrag != null)
+            {
                 contentBeforeDrag.parent.parent.GetComponent<DropFieldScript>().Arrange(true);
+            }
             contentBeforeDrag = null;
         }
 

@@ -10,21 +10,12 @@ using UnityEngine.UI;
 /// </summary>
 public class DropFieldScript : MonoBehaviour, IDropHandler
 {
-    private const float RAW_HEIGHT = 40f;
-
     /// <summary>
-    /// 練習場所のペイン（paneTrainPlaceRTfs）の中なら場所ID（1～）、そうでなければ0
+    /// 練習場所のペイン（paneTrainPlaceRTfs）の子なら場所ID（1～）、そうでなければ0
     /// </summary>
     public static int GetPlaceId(Transform child)
     {
-        RectTransform[] panes = TrainingSceneScript.Instance.PaneTrainPlaceRTfs;
-        for (Transform t = child; t != null; t = t.parent)
-        {
-            int index = System.Array.IndexOf(panes, t);
-            if (index >= 0)
-                return index + 1;
-        }
-        return 0;
+        return System.Array.IndexOf(TrainingSceneScript.Instance.PaneTrainPlaceRTfs, child.parent) + 1;
     }
 
     /// <summary>
@@ -37,14 +28,14 @@ public class DropFieldScript : MonoBehaviour, IDropHandler
         List<DraggableRawPlayerTr> raws = Enumerable.Range(0, content.childCount)
             .Select(i => content.GetChild(i).GetComponent<DraggableRawPlayerTr>())
             .OrderBy(raw => players.IndexOf(raw.Player)).ToList();
-        for (int i = 0; i < raws.Count; i++)
+        foreach (DraggableRawPlayerTr raw in raws)
         {
-            raws[i].transform.SetParent(content);
-            raws[i].transform.localPosition = new Vector3(0, -RAW_HEIGHT * i, 0);
+            raw.transform.SetParent(content);
         }
-        ((RectTransform)content).sizeDelta = new Vector2(((RectTransform)content).sizeDelta.x, RAW_HEIGHT * raws.Count);
         if (!isRefresh)
+        {
             GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
+        }
     }
 
     /// <summary>
@@ -54,7 +45,9 @@ public class DropFieldScript : MonoBehaviour, IDropHandler
     {
         DraggableRawPlayerTr raw = eventData.pointerDrag == null ? null : eventData.pointerDrag.GetComponents<DraggableRawPlayerTr>().FirstOrDefault();
         if (raw == null)
+        {
             return;
+        }
         TrainingSceneScript scene = TrainingSceneScript.Instance;
         int placeId = GetPlaceId(transform);
         raw.transform.SetParent(transform.Find("Viewport/Content"));

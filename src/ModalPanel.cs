@@ -14,7 +14,6 @@ public class ModalPanel : MonoBehaviour
 
     private UnityAction yesEvent;
     private UnityAction noEvent;
-    private UnityAction cancelEvent;
     private UnityAction okEvent;
 
     /// <summary>
@@ -40,13 +39,12 @@ public class ModalPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// messageType の "Yes" "No" "Cancel" "Ok" を含むボタンを出し、押されたボタンの処理を閉じてから実行する
+    /// messageType の "Yes" "No" "Ok" を含むボタンを出し、押されたボタンの処理を閉じてから実行する
     /// </summary>
     public void MessageBox(Sprite icon, string title, string question, UnityAction yesEvent, UnityAction noEvent, UnityAction cancelEvent, UnityAction okEvent, bool iconActive, string messageType, bool isRayBlock, bool flag)
     {
         this.yesEvent = yesEvent;
         this.noEvent = noEvent;
-        this.cancelEvent = cancelEvent;
         this.okEvent = okEvent;
 
         modalPanelObject.SetActive(true);
@@ -58,7 +56,6 @@ public class ModalPanel : MonoBehaviour
         modalPanelObject.transform.Find("DspQuestion").GetComponent<Text>().text = question;
         SetButton("BtnYes", "はい", messageType.Contains("Yes"));
         SetButton("BtnNo", "いいえ", messageType.Contains("No"));
-        SetButton("BtnCancel", "キャンセル", messageType.Contains("Cancel"));
         SetButton("BtnOk", "OK", messageType.Contains("Ok"));
     }
 
@@ -70,11 +67,6 @@ public class ModalPanel : MonoBehaviour
     public void OnBtnNo()
     {
         ClosePanel(noEvent);
-    }
-
-    public void OnBtnCancel()
-    {
-        ClosePanel(cancelEvent);
     }
 
     public void OnBtnOk()

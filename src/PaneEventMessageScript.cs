@@ -132,16 +132,10 @@ public class PaneEventMessageScript : MonoBehaviour
     }
 
     /// <summary>
-    /// 前のメッセージへ。最初のメッセージでは閉じて MessageBackEvent を実行する
+    /// 閉じて MessageBackEvent を実行する
     /// </summary>
     public void OnBtnBack()
     {
-        if (MessageIndex > 0)
-        {
-            MessageIndex--;
-            Refresh();
-            return;
-        }
         Close(MessageBackEvent);
     }
 
@@ -158,7 +152,6 @@ public class PaneEventMessageScript : MonoBehaviour
     public void OnBtnOption(int index)
     {
         selectedOption = index;
-        OptionExplains = null;
         Close(MessageEndEvent);
     }
 
@@ -177,6 +170,7 @@ public class PaneEventMessageScript : MonoBehaviour
         gameObject.SetActive(false);
         faceTypes.Clear();
         ImageTypes = null;
+        OptionExplains = null;
         question = null;
         options = null;
         if (action != null)
@@ -194,7 +188,7 @@ public class PaneEventMessageScript : MonoBehaviour
         transform.Find("DspMessage").GetComponent<Text>().text = Messages[i];
         SetFace(messenger, i);
 
-        SetButton(transform.Find("BtnBack"), "戻る", i > 0 || MessageBackEvent != null);
+        SetButton(transform.Find("BtnBack"), "戻る", MessageBackEvent != null);
         SetButton(transform.Find("BtnNext"), "次へ", !isLast || (question == null && options == null));
 
         Transform questionPane = transform.Find("Question");

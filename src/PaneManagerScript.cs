@@ -76,19 +76,6 @@ public class PaneManagerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// 今回足したポイントだけ戻せる
-    /// </summary>
-    public void OnBtnMinus(int index)
-    {
-        if (addedPoints[index] > 0)
-        {
-            AddSkill(index, -1);
-            restPoint++;
-            Refresh();
-        }
-    }
-
-    /// <summary>
     /// 割り振りの決定（ポイントを使い切ると押せる）
     /// </summary>
     public void OnBtnOk()
@@ -134,7 +121,6 @@ public class PaneManagerScript : MonoBehaviour
             transform.Find("DspSkill" + i).GetComponent<Text>().text = TrainingStrategy.LeaderSkillToString(skills[i]) + " "
                 + Player.Ability40ToStr(values[i]) + "(" + values[i] + ")" + (addedPoints[i] > 0 ? " +" + addedPoints[i] : "");
             SetButton("BtnPlus" + i, "＋", isEditor && restPoint > 0);
-            SetButton("BtnMinus" + i, "－", isEditor && addedPoints[i] > 0);
         }
         transform.Find("DspRest").GetComponent<Text>().text = isEditor ? "残りポイント " + restPoint : "";
         SetButton("BtnOk", "決定", isEditor && restPoint == 0);

@@ -38,6 +38,7 @@ namespace TrainingResult
             new KeyValuePair<string, Func<Player, int>>("野球脳", p => p.Wisdom),
             new KeyValuePair<string, Func<Player, int>>("体力", p => p.NowEnergy),
             new KeyValuePair<string, Func<Player, int>>("やる気", p => p.Motivation),
+            new KeyValuePair<string, Func<Player, int>>("調子", p => p.Condition),
         };
 
         public UnityAction CloseEventListener { get; set; }

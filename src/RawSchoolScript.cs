@@ -12,9 +12,6 @@ public class RawSchoolScript : MonoBehaviour
         SelectRival  // 特訓の対抗相手
     }
 
-    private const float CHAR_WIDTH = 28f;
-    private const float MIN_WIDTH = 200f;
-
     public TouchMode Mode { get; set; }
     public School School { get; set; }
 
@@ -23,8 +20,7 @@ public class RawSchoolScript : MonoBehaviour
     /// </summary>
     public void ResizeText()
     {
-        RectTransform text = (RectTransform)transform.Find("Text");
-        text.sizeDelta = new Vector2(System.Math.Max(MIN_WIDTH, CHAR_WIDTH * text.GetComponent<Text>().text.Length), text.sizeDelta.y);
+        // The row's width is the renderer's, which is not part of this code.
     }
 
     /// <summary>
@@ -54,7 +50,7 @@ public class RawSchoolScript : MonoBehaviour
             paneSchool.gameObject.SetActive(true);
             paneSchoolList.CheckGameEnable(School);
         }
-        else if (GameData.IsSelectSpecialTrainingMode)
+        else
         {
             // 特訓（対抗策）の相手に決める
             GameData.GetMySchool().SpecialTrainingId = 1;

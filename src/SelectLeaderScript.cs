@@ -12,8 +12,6 @@ public class SelectLeaderScript : MonoBehaviour
 
     public void AddLeader(Person leader)
     {
-        if (leaders.Count == 0)
-            RemoveLeaders();
         leaders.Add(leader);
         string role = leader.IsManager ? "監督" : (leader as Player)?.CaptainInt == 1 ? "主将" : "副主将";
         GetComponent<Dropdown>().AddOptions(new List<string> { role + " " + leader.NameFullNamePlate });
@@ -36,7 +34,9 @@ public class SelectLeaderScript : MonoBehaviour
         // 選択の変更はシーンの onValueChanged と同じく、その場所のリーダーデータへ
         int placeId = DropFieldScript.GetPlaceId(transform);
         if (placeId > 0)
+        {
             TrainingSceneScript.Instance.SetLeaderData(placeId);
+        }
     }
 
     public Person GetSelectedLeader()
@@ -52,7 +52,9 @@ public class SelectLeaderScript : MonoBehaviour
     {
         int value = GetComponent<Dropdown>().value;
         if (value == shownValue)
+        {
             return;
+        }
         shownValue = value;
         if (value > 0 && GameData.IsTutorialWaiting && GameData.TutorialPhase == 3)
         {

@@ -24,7 +24,9 @@ namespace Training
             // 選択の変更はシーンの onValueChanged と同じく、その場所の練習データへ
             int placeId = DropFieldScript.GetPlaceId(transform);
             if (placeId > 0)
+            {
                 TrainingSceneScript.Instance.SetTrainingData(placeId);
+            }
         }
 
         /// <summary>
@@ -34,7 +36,9 @@ namespace Training
         {
             TrainingStrategy training = TrainingList[GetComponent<Dropdown>().value];
             if (training != null)
+            {
                 PaneTrainingInfoScript.Instance.ShowTrainingInfo(training, transform.parent.Find("SelectLeader").GetComponent<SelectLeaderScript>().GetSelectedLeader());
+            }
         }
 
         /// <summary>
@@ -44,7 +48,9 @@ namespace Training
         {
             int value = GetComponent<Dropdown>().value;
             if (value == shownValue)
+            {
                 return;
+            }
             shownValue = value;
             if (value > 0 && GameData.IsTutorialWaiting && GameData.TutorialPhase == 1)
             {

@@ -16,11 +16,9 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
 
-        public bool isPlaying { get; private set; }
-
+        /// <summary>No sound is played.</summary>
         public void Play()
         {
-            isPlaying = true;
         }
     }
 

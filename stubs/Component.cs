@@ -30,10 +30,14 @@ namespace UnityEngine
         static T Search<T>(GameObject go)
         {
             if (!go.activeInHierarchy)
+            {
                 return default;
+            }
             T found = go.GetComponents<T>().FirstOrDefault();
             for (int i = 0; found == null && i < go.transform.childCount; i++)
+            {
                 found = Search<T>(go.transform.GetChild(i).gameObject);
+            }
             return found;
         }
 

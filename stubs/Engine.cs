@@ -32,7 +32,9 @@ namespace UnityEngine
         public static void Frame(int count = 1)
         {
             for (int i = 0; i < count; i++)
+            {
                 RunFrame();
+            }
         }
 
         static void RunFrame()
@@ -46,22 +48,30 @@ namespace UnityEngine
                 context.RunPosted();
                 List<MonoBehaviour> scripts = new List<MonoBehaviour>();
                 foreach (GameObject root in Roots)
+                {
                     CollectScripts(root, scripts);
+                }
                 foreach (MonoBehaviour script in scripts.Where(s => !s.started && s && s.isActiveAndEnabled))
                 {
                     script.started = true;
                     Call(script, "Start");
                 }
                 foreach (MonoBehaviour script in scripts.Where(s => s.started && s && s.isActiveAndEnabled))
+                {
                     Call(script, "Update");
+                }
                 foreach (var (owner, routine) in coroutines.ToList())
                 {
                     if (!owner || !owner.gameObject.activeInHierarchy || !Step(routine))
+                    {
                         coroutines.Remove((owner, routine));
+                    }
                 }
                 // End of frame: destroys, then a scene load.
                 foreach (Object obj in pendingDestroys.ToList())
+                {
                     obj.DestroyNow();
+                }
                 pendingDestroys.Clear();
                 SceneManager.ApplyPendingLoad();
                 Input.EndFrame();
@@ -76,14 +86,18 @@ namespace UnityEngine
         {
             scripts.AddRange(go.components.OfType<MonoBehaviour>());
             foreach (Transform child in go.transform.children)
+            {
                 CollectScripts(child.gameObject, scripts);
+            }
         }
 
         /// <summary>Forgets every object, pending destroy and load, input, quit flag, requested scene and error.</summary>
         public static void Reset()
         {
             foreach (GameObject root in Roots)
+            {
                 root.MarkDestroyed();
+            }
             sceneRoots.Clear();
             persistentRoots.Clear();
             pendingDestroys.Clear();
@@ -102,7 +116,9 @@ namespace UnityEngine
             if (!methods.TryGetValue((type, methodName), out MethodInfo method))
             {
                 for (Type t = type; method is null && t != null; t = t.BaseType)
+                {
                     method = t.GetMethod(methodName, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                }
                 methods[(type, methodName)] = method;
             }
             try
@@ -119,7 +135,9 @@ namespace UnityEngine
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (Step(routine))
+            {
                 coroutines.Add((owner, routine));
+            }
         }
 
         static bool Step(IEnumerator routine)

@@ -24,7 +24,9 @@ namespace UnityEngine
             transform = new RectTransform { gameObject = this };
             components.Add(transform);
             if (inScene)
+            {
                 Engine.sceneRoots.Add(this);
+            }
         }
 
         public Transform transform { get; }
@@ -51,7 +53,9 @@ namespace UnityEngine
         {
             Component found = components.FirstOrDefault(type.IsInstanceOfType);
             if (found is null && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            {
                 found = AddComponent(type);
+            }
             return found;
         }
 
@@ -75,7 +79,9 @@ namespace UnityEngine
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 if (!components.Any(require.Type.IsInstanceOfType))
+                {
                     AddComponent(require.Type);
+                }
             }
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
@@ -99,7 +105,9 @@ namespace UnityEngine
                     foreach (FieldInfo field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     {
                         if (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
+                        {
                             FillField(component, field);
+                        }
                     }
                 }
             }
@@ -124,7 +132,9 @@ namespace UnityEngine
                 for (int i = 0; i < array.Length; i++)
                 {
                     if (array.GetValue(i) is null)
+                    {
                         array.SetValue(Make(owner, type.GetElementType(), field.Name + "[" + i + "]"), i);
+                    }
                 }
             }
             else if (IsEngineType(type) && field.GetValue(owner) is null)
@@ -141,11 +151,17 @@ namespace UnityEngine
         static object Make(Component owner, Type type, string name)
         {
             if (type == typeof(Sprite))
+            {
                 return new Sprite(name);
+            }
             if (type == typeof(AudioClip))
+            {
                 return new AudioClip(name);
+            }
             if (type != typeof(GameObject) && (type.IsAbstract || filling.Contains(type)))
+            {
                 return null;
+            }
             // A child of that name already there (e.g. cloned with its object) is used.
             Transform child = owner.transform.children.FirstOrDefault(c => c.name == name);
             if (child is null)
@@ -166,9 +182,13 @@ namespace UnityEngine
         {
             destroyed = true;
             foreach (Component component in components)
+            {
                 component.destroyed = true;
+            }
             foreach (Transform child in transform.children)
+            {
                 child.gameObject.MarkDestroyed();
+            }
         }
 
         /// <summary>An active object by name, or by path "A/B" from a root; null when there is none.</summary>
@@ -179,7 +199,9 @@ namespace UnityEngine
             {
                 GameObject found = name.Contains("/") ? Follow(root, parts) : Search(root, name);
                 if (!(found is null))
+                {
                     return found;
+                }
             }
             return null;
         }
@@ -187,14 +209,20 @@ namespace UnityEngine
         static GameObject Search(GameObject go, string name)
         {
             if (!go.activeSelf)
+            {
                 return null;
+            }
             if (go.name == name)
+            {
                 return go;
+            }
             foreach (Transform child in go.transform.children)
             {
                 GameObject found = Search(child.gameObject, name);
                 if (!(found is null))
+                {
                     return found;
+                }
             }
             return null;
         }
@@ -203,7 +231,9 @@ namespace UnityEngine
         {
             Transform t = root.activeSelf && root.name == parts[0] ? root.transform : null;
             for (int i = 1; i < parts.Length && !(t is null); i++)
+            {
                 t = t.children.FirstOrDefault(c => c.name == parts[i] && c.gameObject.activeSelf);
+            }
             return t?.gameObject;
         }
     }

@@ -16,7 +16,9 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             if (Engine.Call(this, methodName) is IEnumerator routine)
+            {
                 Engine.StartRoutine(this, routine);
+            }
         }
     }
 }

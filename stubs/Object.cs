@@ -25,7 +25,9 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (!(obj is null))
+            {
                 Engine.pendingDestroys.Add(obj);
+            }
         }
 
         internal virtual void DestroyNow()
@@ -58,7 +60,9 @@ namespace UnityEngine
                 foreach (Component component in from.components)
                 {
                     if (!to.components.Any(c => c.GetType() == component.GetType()))
+                    {
                         to.AddComponent(component.GetType());
+                    }
                 }
             }
             return clone;
@@ -69,7 +73,9 @@ namespace UnityEngine
             var clone = new GameObject(name);
             clone.SetActive(source.activeSelf);
             foreach (Transform child in source.transform.children)
+            {
                 CloneTree(child.gameObject, child.name, pairs).transform.SetParent(clone.transform);
+            }
             pairs.Add((source, clone));
             return clone;
         }
@@ -79,19 +85,27 @@ namespace UnityEngine
         {
             var found = new List<T>();
             foreach (GameObject root in Engine.Roots)
+            {
                 Collect(root, found);
+            }
             return found.ToArray();
         }
 
         static void Collect<T>(GameObject go, List<T> found) where T : Object
         {
             if (!go.activeSelf)
+            {
                 return;
+            }
             if (go is T self)
+            {
                 found.Add(self);
+            }
             found.AddRange(go.components.OfType<T>());
             foreach (Transform child in go.transform.children)
+            {
                 Collect(child.gameObject, found);
+            }
         }
 
         /// <summary>The object (or the component's object) becomes a root that survives scene loads.</summary>

@@ -16,9 +16,13 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (type == typeof(AudioClip))
+            {
                 return new AudioClip(path);
+            }
             if (type == typeof(Sprite))
+            {
                 return new Sprite(path);
+            }
             return Load(path);
         }
     }

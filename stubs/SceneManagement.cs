@@ -31,7 +31,9 @@ namespace UnityEngine.SceneManagement
             string sceneName = pendingScene;
             pendingScene = null;
             if (sceneName is null)
+            {
                 return;
+            }
             if (!sceneScripts.TryGetValue(sceneName, out string[] scripts))
             {
                 RequestedScene = sceneName;
@@ -39,13 +41,17 @@ namespace UnityEngine.SceneManagement
             }
             // The scene's objects go; the DontDestroyOnLoad ones stay.
             foreach (GameObject root in Engine.sceneRoots)
+            {
                 root.MarkDestroyed();
+            }
             Engine.sceneRoots.Clear();
             ActiveSceneName = sceneName;
             RequestedScene = null;
             var sceneRoot = new GameObject(sceneName);
             foreach (string script in scripts)
+            {
                 sceneRoot.AddComponent(typeof(SceneManager).Assembly.GetType(script, true));
+            }
         }
 
         internal static void Reset()

@@ -24,9 +24,13 @@ namespace UnityEngine
             Unlink();
             parentTransform = newParent;
             if (newParent is null)
+            {
                 Engine.sceneRoots.Add(gameObject);
+            }
             else
+            {
                 newParent.children.Add(this);
+            }
         }
 
         /// <summary>Takes the object out of its parent's children, or out of the root lists.</summary>

@@ -71,7 +71,9 @@ namespace UnityEngine.UI
         public void AddOptions(List<string> texts)
         {
             foreach (string text in texts)
+            {
                 options.Add(new OptionData(text));
+            }
         }
 
         public void ClearOptions()

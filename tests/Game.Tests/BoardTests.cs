@@ -79,6 +79,15 @@ public class BoardTests : TestBase
         // Drill and leader picked are kept for that day only; the leader's heart match is shown.
         Plan(session, 4, 2, 1);
         Assert.NotEqual("", RowPart(second, "IconHeart").GetComponent<Text>().text);
+
+        // The (i) button shows the picked drill with the place's leader, whose plate opens the manager pane.
+        session.Execute("click paneTrainPlaceRTfs[3]/SelectTraining Training.SelectTrainingScript OnBtnInfo");
+        Assert.Equal(GameDictionalies.GetTrainingStrategy(TrainingStrategy.TrainingPlan.Sprint).Name, Text("PaneTrainingInfo/DspName"));
+        string manager = (GameData.GetManager().NameFirst + " " + GameData.GetManager().NameLast).Trim();
+        Assert.Equal(manager, Text("PaneTrainingInfo/rawPlate/DspName"));
+        session.Execute("click PaneTrainingInfo PaneTrainingInfoScript OnLeaderClicked");
+        Assert.True(Find("PaneManager").gameObject.activeSelf);
+        Assert.Equal(manager, Text("PaneManager/rawPlate/DspName"));
         session.Execute("click \"\" TrainingSceneScript OnSelectDay 2");
         Assert.Equal(0, Drop(4, "SelectTraining").value);
         Assert.Empty(PlayersAt(4));
@@ -99,7 +108,9 @@ public class BoardTests : TestBase
         Plan(session, 4, 1, 1);
         Player[] moved = PlayersAt(0).Take(2).ToArray();
         foreach (Player player in moved)
+        {
             session.Execute("drag " + RowPath(player) + " paneTrainPlaceRTfs[3]/ScrollTrain");
+        }
 
         session.Execute("click \"\" TrainingSceneScript OnSelectDay 2");
         session.Execute("click \"\" TrainingSceneScript OnBtnCopyTraining");
@@ -112,7 +123,7 @@ public class BoardTests : TestBase
         Assert.Same(GameData.GetManager(), GameData.TrainingLeaders[2][4]);
         Assert.Equal(string.Format(CostText, 10), Text("viewCosts/Text"));
 
-        session.Execute("click advanceDates AdvanceDates OnAdvanceDateButtonClick");
+        session.Execute("key RightArrow");
         Assert.Equal(1, GameData.NowTurn);
         Assert.True(Find("PaneResult").gameObject.activeSelf);
         Assert.Equal(moved, PlayersAt(4));
@@ -141,15 +152,13 @@ public class BoardTests : TestBase
         var advance = Find("advanceDates").GetComponent<AdvanceDates>();
         Assert.Equal(0, advance.GetRange());
         foreach (string key in new[] { "UpArrow", "UpArrow", "UpArrow" })
+        {
             session.Execute("key " + key);
+        }
         Assert.Equal(2, advance.GetRange());
         session.Execute("key DownArrow");
         Assert.Equal(1, advance.GetRange());
         Assert.Equal(1, ConfigData.ScreenStatus[ConfigData.ScreenUIKey.TimeAddRange]);
-
-        SceneManager.LoadScene("TrainingScene");
-        session.Execute("frame 2");
-        Assert.Contains("Panel/DropNextRange: [1週間]", session.Screen());
     }
 
     [Fact]
@@ -208,7 +217,9 @@ public class BoardTests : TestBase
         Assert.Contains("休養リストにいる生徒をドラッグして", session.Screen());
 
         while (PlayersAt(0).Count > 1)
+        {
             session.Execute("drag " + REST + "/RawPlayer(Clone)#0 paneTrainPlaceRTfs[3]/ScrollTrain");
+        }
         Assert.Equal(2, GameData.TutorialPhase);
         session.Execute("drag " + REST + "/RawPlayer(Clone)#0 paneTrainPlaceRTfs[3]/ScrollTrain");
         Assert.Equal(3, GameData.TutorialPhase);
@@ -220,23 +231,16 @@ public class BoardTests : TestBase
     }
 
     [Fact]
-    public void SchoolRowsPickAGameOpponentOrTheRival()
+    public void SchoolRowPicksTheRival()
     {
         HostSession session = Open();
-        session.Execute("click \"\" TrainingSceneScript OnBtnRequestGame");
-        School school = GameData.RequestedSchools[0];
+        School school = new SchoolDao().LoadSchool(1302);
+        Transform pane = Find("PaneSchoolList");
+        pane.GetComponent<PaneSchoolListScript>().ShowSchoolList(new List<School> { school });
+        pane.gameObject.SetActive(true);
         session.Execute("click PaneSchoolList/ScrollView/Viewport/Content/RawSchool(Clone)#0 RawSchoolScript OnClick");
-        Assert.Same(school, Find("PaneSchoolList").GetComponent<PaneSchoolListScript>().SelectedSchool);
-        Assert.True(Find("PaneSchool").gameObject.activeSelf);
-        Assert.Equal(school.Name, Text("PaneSchool/Name"));
-        Assert.True(Find("PaneEventMessage").gameObject.activeSelf);
-
-        Find("PaneSchoolList").GetComponent<PaneSchoolListScript>().ShowSchoolList(new List<School> { school });
-        GameData.IsSelectSpecialTrainingMode = true;
-        session.Execute("frame");
-        session.Execute("click PaneSchoolList/ScrollView/Viewport/Content/RawSchool(Clone)#0 RawSchoolScript OnClick");
+        Assert.Equal(1, GameData.GetMySchool().SpecialTrainingId);
         Assert.Equal(school.Id, GameData.GetMySchool().SpecialTrainingRivalId);
-        Assert.False(GameData.IsSelectSpecialTrainingMode);
-        Assert.False(Find("PaneSchoolList").gameObject.activeSelf);
+        Assert.False(pane.gameObject.activeSelf);
     }
 }

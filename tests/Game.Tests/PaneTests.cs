@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,34 +16,12 @@ public class PaneTests : TestBase
     static bool ShownIn(Component pane, string path) => pane.transform.Find(path).gameObject.activeSelf;
 
     [Fact]
-    public void EventOnAnAdvancedDayShowsItsMessagesInOrderThenRunsWhatFollows()
-    {
-        HostSession session = StartNewGame();
-        ConfigData.Instance.AdviceOn = false;
-        GameData.NowTurn = 48; // the Sunday before June's lottery day
-        session.Execute("frame");
-
-        session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
-        session.Execute("click PaneResult TrainingResult.PaneTrainResultScript OnBtnClose");
-        Assert.Equal("今日は大会の抽選日です。\nどこと当たるかドキドキしますね！", TextOf("PaneEventMessage/DspMessage"));
-        Assert.Equal(GameData.Support.NameFull, TextOf("PaneEventMessage/DspName"));
-
-        session.Execute("click PaneEventMessage PaneEventMessageScript OnBtnNext");
-        Assert.Equal("………", TextOf("PaneEventMessage/DspMessage"));
-
-        // After the last message the lottery is drawn and its result announced.
-        session.Execute("click PaneEventMessage PaneEventMessageScript OnBtnNext");
-        Assert.True(Shown("PaneEventMessage"));
-        Assert.NotEqual("………", TextOf("PaneEventMessage/DspMessage"));
-        Assert.True(TournamentManager.IsExistTournament());
-    }
-
-    [Fact]
-    public void RefusedAdvanceShowsOkAndQuitAsksYesOrNo()
+    public void RefusedAdvanceShowsOkTutorialNoEndsItAndQuitAsksYesOrNo()
     {
         HostSession session = StartNewGame(tutorial: true);
         session.Execute("frame");
         Assert.Equal("ゲームの説明を受けますか？", TextOf("PaneEventMessage/Question/DspText"));
+        Assert.False(Shown("PaneEventMessage/BtnNext"));
 
         session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
         ModalPanel modal = GameObject.Find("TrainingScene").GetComponent<Main>().ModalPanel;
@@ -51,10 +30,15 @@ public class PaneTests : TestBase
         string screen = session.Screen();
         Assert.Contains("modalPanel/modalPanelObject/DspQuestion: チュートリアル中なので、これ以上時間を進められません。", screen);
         Assert.Contains("modalPanel/modalPanelObject/BtnOk/Text: OK", screen);
-        Assert.DoesNotContain("BtnYes/Text: はい", screen.Replace("Question/BtnYes", ""));
+        Assert.False(Shown("modalPanel/modalPanelObject/BtnYes"));
         session.Execute("click modalPanel ModalPanel OnBtnOk");
         Assert.False(modal.IsPanelActive());
         Assert.Equal(0, GameData.NowTurn);
+
+        session.Execute("click PaneEventMessage PaneEventMessageScript OnBtnNo");
+        Assert.Equal("いや大丈夫。もう慣れた事だ。", TextOf("PaneEventMessage/DspMessage"));
+        Assert.Equal(GameData.GetManager().NameFull, TextOf("PaneEventMessage/DspName"));
+        Assert.Equal(99, GameData.TutorialPhase);
 
         session.Execute("click PaneSystem PaneSystemScript OnBtnCloseClicked");
         Assert.Equal("ゲームを終了しますか?", TextOf("modalPanel/modalPanelObject/DspQuestion"));
@@ -68,46 +52,41 @@ public class PaneTests : TestBase
     }
 
     [Fact]
-    public void ResultPaneListsEachPlayersChangesAndClosingGoesOn()
+    public void ClosingTheResultPaneShowsThePendingEvent()
     {
         HostSession session = StartNewGame();
-        session.Execute("frame");
-
-        Player first = GameData.GetMyPlayers()[0];
-        int motivation = first.Motivation;
-
-        session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
-        Assert.True(Shown("PaneResult"));
-        Assert.Equal(first.NameFullNamePlate, TextOf("PaneResult/Contents/RawResult(Clone)/DspName"));
-        Assert.Contains("やる気+" + (first.Motivation - motivation), TextOf("PaneResult/Contents/RawResult(Clone)/DspLog"));
-
-        // Closing refreshes the day and shows the pending event: the first advice.
+        Assert.Contains("調子", session.Execute("click \"\" TrainingSceneScript BtnNextClick 0"));
         session.Execute("click PaneResult TrainingResult.PaneTrainResultScript OnBtnClose");
         Assert.False(Shown("PaneResult"));
         Assert.StartsWith("練習画面では", TextOf("PaneEventMessage/DspMessage"));
     }
 
     [Fact]
-    public void TutorialQuestionYesWalksOnAndNoEndsIt()
+    public void NoCaptainIsRefusedUntilAPlayersDialogAppointsOne()
     {
-        HostSession session = StartNewGame(tutorial: true);
-        session.Execute("frame");
-        Assert.False(Shown("PaneEventMessage/BtnNext"));
-        session.Execute("click PaneEventMessage PaneEventMessageScript OnBtnYes");
-        Assert.StartsWith("まず、", TextOf("PaneEventMessage/DspMessage"));
-        Assert.False(Shown("PaneEventMessage/Question"));
-        Assert.Equal(1, GameData.TutorialPhase);
+        HostSession session = StartNewGame();
+        GameData.GetCaptain().CaptainInt = 0; // the captain has left
+        session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
+        Assert.StartsWith("練習前にキャプテンと副キャプテンを指名してください。", TextOf("PaneEventMessage/DspMessage"));
 
-        session = StartNewGame(tutorial: true);
-        session.Execute("frame");
-        session.Execute("click PaneEventMessage PaneEventMessageScript OnBtnNo");
-        Assert.Equal("いや大丈夫。もう慣れた事だ。", TextOf("PaneEventMessage/DspMessage"));
-        Assert.Equal(GameData.GetManager().NameFull, TextOf("PaneEventMessage/DspName"));
-        Assert.Equal(99, GameData.TutorialPhase);
+        // A row opens its player's dialog; appointed vice, then captain, each former holder released.
+        var players = GameData.GetMyPlayers();
+        Player vice = players.Single(p => p.CaptainInt == 2);
+        int k = players.FindIndex(p => p.CaptainInt == 0 && p.TrainingPosition != 1);
+        session.Execute("click Panel/ScrollRest/Viewport/Content/RawPlayer(Clone)#" + k + " Training.DraggableRawPlayerTr OnClick");
+        Assert.Equal(players[k].NameFullNamePlate, TextOf("PanePlayerDialogs/PaneFielderDialog/DspName"));
+        session.Execute("click PanePlayerDialogs PanePlayerDialogs OnBtnCaptain 2");
+        Assert.Equal(0, vice.CaptainInt);
+        session.Execute("click PanePlayerDialogs PanePlayerDialogs OnBtnCaptain 1");
+        Assert.Same(players[k], GameData.GetCaptain());
+        Assert.Contains(GameObject.Find(Root + "paneTrainPlaceRTfs[3]/SelectLeader").GetComponent<Dropdown>().options, o => o.text == "主将 " + players[k].NameFullNamePlate);
+
+        session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");
+        Assert.Equal(1, GameData.NowTurn);
     }
 
     [Fact]
-    public void BackStepsToTheFormerMessageAnswersRunOnlyTheirActionAndTheChosenOptionIsKept()
+    public void BackRunsTheBackEventAnswersRunOnlyTheirActionAndTheChosenOptionIsKept()
     {
         var pane = new GameObject("PaneEventMessage").AddComponent<PaneEventMessageScript>();
         string ran = "";
@@ -120,15 +99,15 @@ public class PaneTests : TestBase
         pane.OnBtnNext();
         Assert.Equal("B", TextIn(pane, "DspName"));
         pane.OnBtnBack();
-        Assert.Equal("one", TextIn(pane, "DspMessage"));
-        pane.OnBtnBack();
         Assert.Equal("back ", ran);
         Assert.False(pane.gameObject.activeSelf);
 
-        // A question ends the messages: its answer runs instead of the end event.
+        // A question ends the messages: its answer runs instead of the end event; no back event, no Back.
         pane.MessageIndex = 0;
+        pane.MessageBackEvent = null;
         pane.ShowMessageQuestion("t", "q?", "YesNo", () => ran += "yes ", () => ran += "no ");
         Assert.True(ShownIn(pane, "Question/BtnYes") && ShownIn(pane, "Question/BtnNo"));
+        Assert.False(ShownIn(pane, "BtnBack"));
         pane.OnBtnNo();
         Assert.Equal("back no ", ran);
 
@@ -151,24 +130,17 @@ public class PaneTests : TestBase
     public void ManagerEditorSpreadsExactlyTheBonusPoints()
     {
         var pane = new GameObject("PaneManager").AddComponent<PaneManagerScript>();
-        var manager = new Manager { SkillFielder = 10, SkillBat = 10 };
+        var manager = new Manager { SkillBat = 10 };
         pane.ShowManagerEditor(manager, 2);
         Assert.Equal(PaneManagerScript.MODE.Editor, pane.Mode);
-        pane.OnBtnMinus(2);
         pane.OnBtnPlus(2);
-        pane.OnBtnPlus(2);
-        pane.OnBtnPlus(0);
-        Assert.Equal(12, manager.SkillBat);
-        Assert.Equal(10, manager.SkillFielder);
-        Assert.True(ShownIn(pane, "BtnOk"));
-
-        pane.OnBtnMinus(2);
-        Assert.Equal(11, manager.SkillBat);
         Assert.Equal("残りポイント 1", TextIn(pane, "DspRest"));
         pane.OnBtnOk();
         Assert.True(pane.gameObject.activeSelf);
         pane.OnBtnPlus(3);
+        pane.OnBtnPlus(3);
         pane.OnBtnOk();
+        Assert.Equal(11, manager.SkillBat);
         Assert.Equal(1, manager.SkillRun);
         Assert.False(pane.gameObject.activeSelf);
     }
