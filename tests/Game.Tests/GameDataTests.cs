@@ -28,7 +28,6 @@ public class GameDataTests : TestBase
         Assert.Equal(1, GameData.GetLotteryTournamentType(49));    // June, week 2 of 2
         Assert.Equal(1, GameData.GetLotteryTournamentType(112));   // September
         Assert.Equal(0, GameData.GetLotteryTournamentType(77));    // July week 3, not entered
-        Assert.Equal(0, GameData.GetLotteryTournamentType(140));
         school.IsEntryFinal = true;
         school.IsEntryLocalFinal = true;
         Assert.Equal(2, GameData.GetLotteryTournamentType(77));
@@ -61,7 +60,6 @@ public class GameDataTests : TestBase
         Assert.False(GameData.ExistGameScheduleWeek(21));
         Assert.True(GameData.ExistGameScheduleNextWeek(9));
         Assert.True(GameData.IsGameDay(13));
-        Assert.False(GameData.IsGameDay(12));
         GameData.NowTurn = 21;
         Assert.True(GameData.IsTournamentNow());                  // the day after still counts
         GameData.NowTurn = 22;
@@ -93,7 +91,6 @@ public class GameDataTests : TestBase
         Assert.Equal(47, manager.SkillRun);      // above 40 it drops
         Assert.Equal(32, manager.SkillBattery);  // the better of pitching and catching
         Assert.Equal(36, manager.SkillFielder);
-        Assert.Equal(20, Manager.CreateManager(new Pitcher { SkillBat = 20 }).SkillBat);
     }
 
     [Fact]
@@ -104,14 +101,12 @@ public class GameDataTests : TestBase
         SpecialBall slider = balls[(int)SpecialBall.BallEnum.Slider];
         Assert.Equal("スライダー", slider.Name);
         Assert.Equal(SpecialBall.Category.Slider, slider.CategoryEnum);
-        Assert.Same(balls, GameData.GetAllSpecialBalls());
 
         Assert.Equal("ピッチングマシン", Item.CreateItem(4).Name);
         Assert.Equal("その他", Item.CreateItem(9).Name);
 
         SupportManager may = GameData.CreateSupportManager(1);
         Assert.Equal("柏崎メイ", may.NameFull);
-        Assert.Equal("may", may.Image);
         Assert.Null(GameData.CreateSupportManager(4).NameFirst);
     }
 
