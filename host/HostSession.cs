@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using SaveData;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -172,11 +173,13 @@ public class HostSession
         {
             throw new InvalidOperationException((row.activeInHierarchy ? field : row).name + " is not shown");
         }
-        var data = new PointerEventData { pointerDrag = row, position = field.transform.position };
+        // The pointer takes the object at its position and lets it go at the target's.
+        var data = new PointerEventData { pointerDrag = row, position = row.transform.position };
         foreach (IBeginDragHandler handler in row.GetComponents<IBeginDragHandler>())
         {
             handler.OnBeginDrag(data);
         }
+        data.position = field.transform.position;
         foreach (IDragHandler handler in row.GetComponents<IDragHandler>())
         {
             handler.OnDrag(data);
@@ -196,17 +199,19 @@ public class HostSession
     {
         School school = new SchoolDao().LoadSchools(stateId).Find(s => s.Id == schoolId)
             ?? throw new ArgumentException("no school " + schoolId + " in state " + stateId);
-        GameData.SetSchool(school);
-        GameData.Support = GameData.CreateSupportManager(0);
+        GameData.NowTurn = 0;
         Manager manager = Manager.CreateManager((Pitcher)DataCreater.CreatePlayers(school, 1)[0]);
         manager.Id = 0;
-        GameData.SetManager(manager);
-        GameData.SetMyPlayers(DataCreater.InitPlayerList(school, true, manager, DataCreater.CreateSpecialBallGacha(), 1, GameData.NowYear));
-        GameData.InitTrainingData();
-        // The new game's list of all its players starts with this roster.
-        new PlayerDao().SaveTmpMyAllPlayers(GameData.GetMyPlayers(), true);
+        List<Player> players = DataCreater.InitPlayerList(school, true, manager, DataCreater.CreateSpecialBallGacha(), 1, GameData.NowYear);
+        // The rest of what a game holds starts empty; the list of all its players starts with this roster.
         // A new game starts the tutorial at its first phase (the scene ends it when it is switched off).
-        GameData.TutorialPhase = 1;
+        new SavedGame
+        {
+            School = school, Manager = manager, Support = GameData.CreateSupportManager(0), Players = players, AllPlayers = players,
+            GameScheduleList = new List<GameSchedule>(), RequestedSchools = new List<School>(), TournamentTable = new List<List<TournamentEntry>>(),
+            TutorialPhase = 1
+        }.ToGameData();
+        GameData.InitTrainingData();
         SceneManager.LoadScene("TrainingScene");
     }
 

@@ -154,8 +154,8 @@ public class SaveTests : TestBase
     [Fact]
     public void DraftNotice_FindsTheThirdYearsWhoLeftTheClubInSummer()
     {
-        GameData.NowTurn = 160; // the day before November week 3's Monday
         HostSession game = StartNewGame();
+        GameData.NowTurn = 160; // the day before November week 3's Monday
         Player pro = GameData.GetMyPlayers().First(p => p.GetGrade(GameData.NowYear) == 3 && p.CaptainInt == 0);
         pro.PlayerRecord.FuturePathEnum = PlayerRecord.FuturePath.PRO_HIGH;
         // as the summer retirement does: every player kept, the third-year off the roster

@@ -42,8 +42,8 @@ public class SchoolTests : TestBase
     [Fact]
     public void LotteryDay_BuildsTableSchedulesOurGamesAndShowsTournamentButton()
     {
-        GameData.NowTurn = 48; // June week 1, Sunday; the lottery is on Monday of week 2
         HostSession session = StartNewGame();
+        GameData.NowTurn = 48; // June week 1, Sunday; the lottery is on Monday of week 2
         Assert.False(Scene.Find("Top/Tournament").gameObject.activeSelf);
 
         session.Execute("click \"\" TrainingSceneScript BtnNextClick 0");

@@ -54,8 +54,8 @@ public class TrainingTests : TestBase
     [Fact]
     public void NewTermBringsFirstYearsWithFreshIds()
     {
-        GameData.NowTurn = 6;                                                        // the day before April week 2
         HostSession session = StartNewGame();
+        GameData.NowTurn = 6;                                                        // the day before April week 2
         Assert.Equal(3, GameData.GetCaptain().GetGrade(1));
         int count = GameData.GetMyPlayers().Count, max = GameData.GetMyPlayers().Max(p => p.Id);
 
