@@ -63,6 +63,8 @@ public static class GameUtil
                     field.SetValue(copy, field.GetValue(player));
                 }
             }
+            copy.SpecialSkills = new Dictionary<Player.Skill, int>(player.SpecialSkills);
+            copy.SpecialBallList = new Dictionary<SpecialBall, int>(((Pitcher)player).SpecialBallList);
             players.Add(copy);
         }
         return players;

@@ -82,6 +82,11 @@ public class PaneFileScript : MonoBehaviour
             SetMessage(slot + "番にはデータがありません。");
             return;
         }
+        if (mode == Mode.TrainLoad && (saved.School.Id != GameData.GetMySchool().Id || saved.Turn > GameData.NowTurn))
+        {
+            SetMessage("他の学校や未来日のセーブデータは使えません。");
+            return;
+        }
         gameObject.SetActive(false);
         if (mode == Mode.Load)
         {

@@ -36,6 +36,8 @@ namespace TrainingResult
             new KeyValuePair<string, Func<Player, int>>("脚力", p => p.LegPow),
             new KeyValuePair<string, Func<Player, int>>("スタミナ", p => p.Toughness),
             new KeyValuePair<string, Func<Player, int>>("野球脳", p => p.Wisdom),
+            new KeyValuePair<string, Func<Player, int>>("リード", p => ((Catcher)p).Lead),
+            new KeyValuePair<string, Func<Player, int>>("人間性", p => p.Humanity),
             new KeyValuePair<string, Func<Player, int>>("体力", p => p.NowEnergy),
             new KeyValuePair<string, Func<Player, int>>("やる気", p => p.Motivation),
             new KeyValuePair<string, Func<Player, int>>("調子", p => p.Condition),
@@ -55,13 +57,29 @@ namespace TrainingResult
                 {
                     continue;
                 }
-                string s = "";
+                var changes = new List<KeyValuePair<string, int>>();
                 foreach (var ability in abilities)
                 {
-                    int diff = ability.Value(player) - ability.Value(before);
-                    if (diff != 0)
+                    changes.Add(new KeyValuePair<string, int>(ability.Key, ability.Value(player) - ability.Value(before)));
+                }
+                foreach (Player.Skill skill in Enum.GetValues(typeof(Player.Skill)))
+                {
+                    changes.Add(new KeyValuePair<string, int>(GameDictionalies.GetSkillStr(skill), player.GetSpecialSkillValue(skill) - before.GetSpecialSkillValue(skill)));
+                }
+                var balls = ((Pitcher)player).SpecialBallList;
+                var ballsBefore = ((Pitcher)before).SpecialBallList;
+                var ballKeys = new List<SpecialBall>(ballsBefore.Keys);
+                ballKeys.AddRange(new List<SpecialBall>(balls.Keys).FindAll(ball => !ballsBefore.ContainsKey(ball)));
+                foreach (SpecialBall ball in ballKeys)
+                {
+                    changes.Add(new KeyValuePair<string, int>(ball.Name, (balls.TryGetValue(ball, out int level) ? level : 0) - (ballsBefore.TryGetValue(ball, out int levelBefore) ? levelBefore : 0)));
+                }
+                string s = "";
+                foreach (var change in changes)
+                {
+                    if (change.Value != 0)
                     {
-                        s += (s.Length > 0 ? "　" : "") + ability.Key + (diff > 0 ? "+" : "") + diff;
+                        s += (s.Length > 0 ? "　" : "") + change.Key + (change.Value > 0 ? "+" : "") + change.Value;
                     }
                 }
                 if (s.Length > 0)

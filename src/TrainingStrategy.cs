@@ -155,19 +155,15 @@ public abstract class TrainingStrategy
     }
 
     /// <summary>
-    /// 練習リーダー（監督はそのまま、主将・副主将は監督としての能力に直す）。リーダーなしならば学校の監督
+    /// 練習リーダー（監督はそのまま、主将・副主将は監督としての能力に直す）。リーダーなしならば選手本人の自主トレ
     /// </summary>
     protected Manager GetManager(Person leader, Player player)
     {
-        if (leader == null)
-        {
-            return GameData.GetManager();
-        }
         if (leader is Manager)
         {
             return (Manager)leader;
         }
-        return Manager.CreateManager((Pitcher)leader);
+        return Manager.CreateManager((Pitcher)(leader ?? player));
     }
 
     /// <summary>

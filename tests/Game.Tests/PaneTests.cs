@@ -62,6 +62,23 @@ public class PaneTests : TestBase
     }
 
     [Fact]
+    public void ResultPaneListsLeadHumanitySkillsAndPitches()
+    {
+        StartNewGame();
+        var before = GameUtil.CreateTmpPlayerList();
+        var player = (Pitcher)GameData.GetMyPlayers()[0];
+        player.Lead += 3;
+        player.Humanity += 1;
+        player.SpecialSkills[Player.Skill.Eye] = player.Eye + 1;
+        SpecialBall ball = GameData.GetAllSpecialBalls()[(int)SpecialBall.BallEnum.Slider];
+        player.SpecialBallList[ball] = (player.SpecialBallList.TryGetValue(ball, out int level) ? level : 0) + 1;
+        var log = new TrainingResultLog();
+
+        GameObject.Find("TrainingScene").transform.Find("PaneResult").GetComponent<TrainingResult.PaneTrainResultScript>().CheckAndAddLogs(before, log);
+        Assert.Equal("リード+3　人間性+1　" + GameDictionalies.GetSkillStr(Player.Skill.Eye) + "+1　" + ball.Name + "+1\n", log.Log[player]);
+    }
+
+    [Fact]
     public void NoCaptainIsRefusedUntilAPlayersDialogAppointsOne()
     {
         HostSession session = StartNewGame();

@@ -102,6 +102,20 @@ public class SaveTests : TestBase
     }
 
     [Fact]
+    public void AnotherSchoolsSave_IsRefusedForAPlanLoad()
+    {
+        HostSession game = StartNewGame();
+        PickDrill(game, 1);
+        SaveToSlot1(game);
+        game.Execute("newgame 13 1302");
+        game.Execute("click PaneEventMessage PaneEventMessageScript OnBtnNo");
+
+        game.Execute("click \"\" TrainingSceneScript OnBtnLoadTraining");
+        Assert.Contains("PaneFile/TextMessage: 他の学校や未来日のセーブデータは使えません。", game.Execute("click PaneFile PaneFileScript OnBtnSlot 1"));
+        Assert.Null(GameData.TrainingPlans[1][6]);
+    }
+
+    [Fact]
     public void EmptySlot_LoadsNothingAndSaysSo()
     {
         HostSession title = StartTitle();

@@ -117,8 +117,7 @@ public class TrainingTests : TestBase
         player.Motivation = 35;
         Assert.Equal(2, rules.Up(player));
 
-        // No leader: the school's manager. A captain leads as a manager with his bonus, himself too.
-        Assert.Same(school, rules.Leader(null, player));
+        // A captain leads as a manager with his bonus, himself too.
         Pitcher captain = NewPlayer(6);
         captain.CaptainInt = 1;
         captain.SkillBat = 20;
@@ -129,12 +128,12 @@ public class TrainingTests : TestBase
     public void MotivationFollowsDrainAndLeader()
     {
         Pitcher player = NewPlayer(5, 0);
-        GameData.SetManager(new Manager { Character = 0, Humanity = 0 });
+        GameData.SetManager(new Manager { Character = 3, Humanity = 0 });
         var log = new TrainingResultLog();
 
         new Bant().DoTraining(player, new Manager { Character = 1, Humanity = 8 }, log);   // -2 + (2*2 + 8/4)
         Assert.Equal(54, player.Motivation);
-        new Bant().DoTraining(player, null, log);                                           // -2 + 1*2 (same character)
+        new Bant().DoTraining(player, null, log);                                           // no leader, himself: -2 + 1*2
         Assert.Equal(54, player.Motivation);
         new MachineBatting2().DoTraining(player, new Manager { Character = 3, Humanity = 0 }, log);   // +5 - 2*2
         Assert.Equal(55, player.Motivation);
