@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -57,30 +58,27 @@ namespace TrainingResult
                 {
                     continue;
                 }
-                var changes = new List<KeyValuePair<string, int>>();
+                string s = "";
+                void AddChange(string name, int diff)
+                {
+                    if (diff != 0)
+                    {
+                        s += (s.Length > 0 ? "　" : "") + name + (diff > 0 ? "+" : "") + diff;
+                    }
+                }
                 foreach (var ability in abilities)
                 {
-                    changes.Add(new KeyValuePair<string, int>(ability.Key, ability.Value(player) - ability.Value(before)));
+                    AddChange(ability.Key, ability.Value(player) - ability.Value(before));
                 }
                 foreach (Player.Skill skill in Enum.GetValues(typeof(Player.Skill)))
                 {
-                    changes.Add(new KeyValuePair<string, int>(GameDictionalies.GetSkillStr(skill), player.GetSpecialSkillValue(skill) - before.GetSpecialSkillValue(skill)));
+                    AddChange(GameDictionalies.GetSkillStr(skill), player.GetSpecialSkillValue(skill) - before.GetSpecialSkillValue(skill));
                 }
                 var balls = ((Pitcher)player).SpecialBallList;
                 var ballsBefore = ((Pitcher)before).SpecialBallList;
-                var ballKeys = new List<SpecialBall>(ballsBefore.Keys);
-                ballKeys.AddRange(new List<SpecialBall>(balls.Keys).FindAll(ball => !ballsBefore.ContainsKey(ball)));
-                foreach (SpecialBall ball in ballKeys)
+                foreach (SpecialBall ball in ballsBefore.Keys.Union(balls.Keys))
                 {
-                    changes.Add(new KeyValuePair<string, int>(ball.Name, (balls.TryGetValue(ball, out int level) ? level : 0) - (ballsBefore.TryGetValue(ball, out int levelBefore) ? levelBefore : 0)));
-                }
-                string s = "";
-                foreach (var change in changes)
-                {
-                    if (change.Value != 0)
-                    {
-                        s += (s.Length > 0 ? "　" : "") + change.Key + (change.Value > 0 ? "+" : "") + change.Value;
-                    }
+                    AddChange(ball.Name, (balls.TryGetValue(ball, out int level) ? level : 0) - (ballsBefore.TryGetValue(ball, out int levelBefore) ? levelBefore : 0));
                 }
                 if (s.Length > 0)
                 {
