@@ -21,8 +21,8 @@ public class FreeBatting : TrainingStrategy
     public override void DoTraining(Player player, Person leader, TrainingResultLog log)
     {
         Manager manager = GetManager(leader, player);
-        // The base drain is added rather than subtracted, so a value of −6 lowers motivation by 6.
-        player.Motivation += baseMotivateDrain + GetLeadCompatiEffect(manager, player);
+        // A negative drain raises motivation: −6 adds 6.
+        player.Motivation += -baseMotivateDrain + GetLeadCompatiEffect(manager, player);
 
         int target = GetTargetValue(player, player.SenceBatting, manager.SkillBat);
 

@@ -414,15 +414,15 @@ public class GameData
      */
     static public int GetLotteryTurn()
     {
-        // Walks forward from the current turn and stops at the first turn that falls in April, so
-        // only draws before the next school year are found. It returns -1 otherwise.
-        for (int i = NowTurn; i > 0; i++)
+        // Walks forward from the current turn (turn 0 included) and stops after the last turn of
+        // March, so only draws before the next school year are found. It returns -1 otherwise.
+        for (int i = NowTurn; i >= 0; i++)
         {
             if (IsLotteryTurn(i))
             {
                 return i;
             }
-            if ((i / 7 / MAX_WEEK + 3) % 12 + 1 == 4)
+            if ((i + 1) % (7 * MAX_WEEK * 12) == 0)
             {
                 break;
             }

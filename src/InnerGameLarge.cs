@@ -46,7 +46,7 @@ public class InnerGameLarge : InnerGame
                 player.Condition += 5;
             }
             player.PlayerRecord.CountHitTmp = 2;
-            player.PlayerRecord.CountHomeRunTmp = UnityEngine.Random.Range(-1, 1);
+            player.PlayerRecord.CountHomeRunTmp = UnityEngine.Random.Range(0, 2);
             GameUtil.CheckEscapeSlump(player, false);
         }
 

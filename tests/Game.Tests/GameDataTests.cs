@@ -36,6 +36,8 @@ public class GameDataTests : TestBase
 
         GameData.NowTurn = 30;
         Assert.Equal(49, GameData.GetLotteryTurn());
+        GameData.NowTurn = 0;                                     // April: the June draw is ahead
+        Assert.Equal(49, GameData.GetLotteryTurn());
         GameData.NowTurn = 60;
         Assert.Equal(49, GameData.GetLastLotteryTurn());
 

@@ -137,6 +137,8 @@ public class TrainingTests : TestBase
         Assert.Equal(54, player.Motivation);
         new MachineBatting2().DoTraining(player, new Manager { Character = 3, Humanity = 0 }, log);   // +5 - 2*2
         Assert.Equal(55, player.Motivation);
+        new FreeBatting().DoTraining(player, new Manager { Character = 3, Humanity = 0 }, log);       // +6 - 2*2
+        Assert.Equal(57, player.Motivation);
         player.Motivation = 98;
         new Rest().DoTraining(player, null, log);
         Assert.Equal(100, player.Motivation);
