@@ -69,7 +69,7 @@ public class InnerGame : TrainingStrategy
                 player.Condition += 5;
             }
             player.PlayerRecord.CountHitTmp = 2;
-            player.PlayerRecord.CountHomeRunTmp = UnityEngine.Random.Range(0, 1);
+            player.PlayerRecord.CountHomeRunTmp = UnityEngine.Random.Range(0, 2);
             GameUtil.CheckEscapeSlump(player, false);
         }
 

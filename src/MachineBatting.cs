@@ -61,8 +61,7 @@ public class MachineBatting : TrainingStrategy {
                 player.SkillBant += GetUpWithMotivation(player);
             }
 		} else {
-            // This branch reuses the roll drawn for the batting check, so a low roll can pass both
-            // checks.
+            rndValue = UnityEngine.Random.Range (1, TARGET_BASE_MAX);
             if (targetLongHit * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit) >= rndValue)
             {
                 if (player.GetBatterType() == Player.BatterType.Slugger)

@@ -228,13 +228,14 @@ public class PaneTrainingInfoScript : MonoBehaviour, IDragHandler, IBeginDragHan
     }
 
     /// <summary>
-    /// With no leader, the plate and skill show placeholders and _manager keeps its previous value,
-    /// so OnLeaderClicked may still open the last leader.
+    /// With no leader, the plate and skill show placeholders and _manager is cleared, so
+    /// OnLeaderClicked opens nothing.
     /// </summary>
     private void ShowLeader(TrainingStrategy train, Person leader)
     {
         if (leader == null)
         {
+            _manager = null;
             rawPlate.Init("なし", "", false, false, 10);
             transform.Find("DspLeaderHumanity").GetComponent<Image>().color = Color.clear;
             transform.Find("LblLeaderSkill1").GetComponent<Text>().text = TrainingStrategy.LeaderSkillToString(train.LeaderSkillEnum);

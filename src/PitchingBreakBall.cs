@@ -142,9 +142,8 @@ public class PitchingBreakBall : TrainingStrategy {
         var newBallList = new List<SpecialBall>();
         foreach (var key in pitcher.SpecialBallList.Keys)
         { 
-            // This list is not re-checked against the category limit, so a ball from a full
-            // category can still be picked.
-            if(!player.SpecialBallList.ContainsKey(key)) newBallList.Add(key);
+            // Only balls the learner lacks, from categories where he holds fewer than two.
+            if(!player.SpecialBallList.ContainsKey(key) && player.CountSpecialBallByCategory(key.CategoryEnum) < 2) newBallList.Add(key);
         }
 
         if (newBallList.Count == 0) return;

@@ -63,7 +63,6 @@ public partial class TrainingSceneScript : MonoBehaviour
 			transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().MessageBackEvent = null;
 			transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().MessageEndEvent = NoFunction;
 			transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().ShowMessage(true);
-			return;
 		}
 		else
 		{

@@ -19,12 +19,12 @@ public partial class TrainingSceneScript : MonoBehaviour {
 		List<Person> messengers = new List<Person> ();
 		Player player = persons[index];
 
-		if (UnityEngine.Random.Range(0, 2) == 0)
+		// A player already at the 196 cap changes his build instead.
+		if (player.Height < 196 && UnityEngine.Random.Range(0, 2) == 0)
 		{
 			//身長変化
 			int addHeight = UnityEngine.Random.Range(1, 4) + UnityEngine.Random.Range(0, 4);
-			// Height is capped at 196; an addition that would pass it is cut short, and it becomes
-			// zero or negative if the player is already at or above 196.
+			// Height is capped at 196; an addition that would pass it is cut short.
 			addHeight = Math.Min(addHeight, 196 - player.Height);
 			player.Height += addHeight;
 			messengers.Add(GameData.GetManager());
