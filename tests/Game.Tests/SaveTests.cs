@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Issue #5: saving and loading through the file pane, the settings, the time range and the trial limit.
+/// Saving and loading through the file pane, the settings, the time range and the trial limit.
 /// </summary>
 public class SaveTests : TestBase
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue #4: schools, places, the practice-game request and the tournaments.
+/// Schools, places, the practice-game request and the tournaments.
 /// </summary>
 public class SchoolTests : TestBase
 {
