@@ -59,11 +59,11 @@ public class GameData
     // 現在の日付が大会の日付ならTrue
     public static bool IsTournamentNow()
     {
-        foreach (GameSchedule tournament in GameScheduleList)
+        foreach (GameSchedule gameSchedule in GameScheduleList)
         {
             // A schedule on the previous turn also counts, so the day after a tournament game
             // still reports true.
-            if (tournament.Turn >= nowTurn - 1 && tournament.Turn <= nowTurn && tournament.IsTournament)
+            if (gameSchedule.Turn >= nowTurn - 1 && gameSchedule.Turn <= nowTurn && gameSchedule.IsTournament)
             {
                 return true;
             }
@@ -74,11 +74,11 @@ public class GameData
     // 今後の大会があるならTrue
     public static bool HasTournamentSchedule()
     {
-        foreach (GameSchedule tournament in GameScheduleList)
+        foreach (GameSchedule gameSchedule in GameScheduleList)
         {
             // Includes the previous turn, the same as IsTournamentNow, so a game that just
             // finished still counts as upcoming.
-            if (tournament.Turn >= nowTurn - 1 && tournament.IsTournament)
+            if (gameSchedule.Turn >= nowTurn - 1 && gameSchedule.IsTournament)
             {
                 return true;
             }
@@ -614,12 +614,12 @@ public class GameData
      */
     static public bool ExistGameScheduleWeek(int turn)
     {
-        // The last turn of the week that contains turn. For turn 9: 9 % 7 = 2, so endRound = 9 + 7
+        // The last turn of the week that contains turn. For turn 9: 9 % 7 = 2, so endTurn = 9 + 7
         // - 2 - 1 = 13. Only turns 9 to 13 are checked, not the earlier days of that week.
-        int endRound = turn + 7 - turn % 7 - 1;
+        int endTurn = turn + 7 - turn % 7 - 1;
         foreach (GameSchedule gameSchedule in GameScheduleList)
         {
-            if (gameSchedule.Turn >= turn && gameSchedule.Turn <= endRound)
+            if (gameSchedule.Turn >= turn && gameSchedule.Turn <= endTurn)
             {
                 return true;
             }
@@ -631,13 +631,13 @@ public class GameData
     {
         // The range runs to the end of the week MAX_WEEK - 1 weeks later. For turn 9 with MAX_WEEK
         // = 3: 9 + 21 - 2 - 1 = 27.
-        int endRound = turn + 7 * MAX_WEEK - turn % 7 - 1;
+        int endTurn = turn + 7 * MAX_WEEK - turn % 7 - 1;
         // Matches are gathered first and removed afterwards, because removing from
         // GameScheduleList while enumerating it would throw.
         List<GameSchedule> deleteSchedule = new List<GameSchedule>();
         foreach (GameSchedule gameSchedule in GameScheduleList)
         {
-            if (gameSchedule.Turn >= turn && gameSchedule.Turn <= endRound)
+            if (gameSchedule.Turn >= turn && gameSchedule.Turn <= endTurn)
             {
                 deleteSchedule.Add(gameSchedule);
             }
@@ -815,30 +815,30 @@ public class GameData
      */
     static public int CheckExistCaptain()
     {
-        bool exist1 = false;
-        bool exist2 = false;
+        bool existCaptain = false;
+        bool existSubCaptain = false;
         foreach (Player player in GetMyPlayers())
         {
             if (player.CaptainInt == 1)
             {
-                exist1 = true;
+                existCaptain = true;
             }
             if (player.CaptainInt == 2)
             {
-                exist2 = true;
+                existSubCaptain = true;
             }
         }
-        // Mapping from the code: CaptainInt 1 alone gives 2, CaptainInt 2 alone gives 1, both give
+        // Mapping: CaptainInt 1 alone gives 2, CaptainInt 2 alone gives 1, both give
         // 3, neither gives 0.
-        if (exist1)
+        if (existCaptain)
         {
-            if (exist2)
+            if (existSubCaptain)
             {
                 return 3;
             }
             return 2;
         }
-        else if (exist2)
+        else if (existSubCaptain)
         {
             return 1;
         }
@@ -1267,12 +1267,12 @@ public class Manager : Person
         manager.skillBat = player.SkillBat + Mathf.FloorToInt((40 - player.SkillBat) * bonus);
 
         // Battery skill takes the better of pitching and catching before the bonus is applied.
-        int skillWork = Mathf.Max(player.SkillPitching, player.SkillCacth);
-        manager.SkillBattery = skillWork + Mathf.FloorToInt((40 - skillWork) * bonus);
+        int bestBatterySkill = Mathf.Max(player.SkillPitching, player.SkillCacth);
+        manager.SkillBattery = bestBatterySkill + Mathf.FloorToInt((40 - bestBatterySkill) * bonus);
 
         // Fielder skill takes the best of all fielding positions.
-        int skill1 = Mathf.Max(new int[] { player.Skill1B, player.Skill2B, player.Skill3B, player.SkillSS, player.SkillInField, player.SkillOutField });
-        manager.SkillFielder = skill1 + Mathf.FloorToInt((40 - skill1) * bonus);
+        int bestFieldSkill = Mathf.Max(new int[] { player.Skill1B, player.Skill2B, player.Skill3B, player.SkillSS, player.SkillInField, player.SkillOutField });
+        manager.SkillFielder = bestFieldSkill + Mathf.FloorToInt((40 - bestFieldSkill) * bonus);
 
         manager.skillRun = player.SkillRun + Mathf.FloorToInt((40 - player.SkillRun) * bonus);
         return manager;
