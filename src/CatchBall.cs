@@ -36,14 +36,14 @@ public class CatchBall : TrainingStrategy
 
         if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillInField) >= targetRate)
         {
-            player.SkillInField += (int)Mathf.Floor(GetUpWithMotivation(player));
+            player.SkillInField += GetUpWithMotivation(player);
         }
 
         // Outfield gains on the same roll but needs the product to reach 1.5 times the roll, e.g.
         // a roll of 40 needs at least 60.
         if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillInField) >= targetRate*3/2)
         {
-            player.SkillOutField += (int)Mathf.Floor(GetUpWithMotivation(player));
+            player.SkillOutField += GetUpWithMotivation(player);
         }
 
         // Every player trained here is cast to Pitcher; a player object of another type would

@@ -36,15 +36,13 @@ public class FreeBatting : TrainingStrategy
         // Contact and power are tested against the same roll, so they tend to rise together.
         if (target1 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillBat, player) >= targetRate)
         {
-            int up = GetUpWithMotivation(player);
-            player.SkillBat += up;
+            player.SkillBat += GetUpWithMotivation(player);
         }
 
         //アーチ（仮の目標値：打撃センス仮技術x2以上の場合）
         if (target2 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit, player) >= targetRate)
         {
-            int up = GetUpWithMotivation(player);
-            player.SkillLongHit += up;
+            player.SkillLongHit += GetUpWithMotivation(player);
         }
 
         //選球眼
@@ -67,7 +65,7 @@ public class FreeBatting : TrainingStrategy
         }
     }
 
-    protected virtual void TrainEye(Player player, Manager manager, int target, int target1)
+    protected virtual void TrainEye(Player player, Manager manager, int target, int targetRate)
     {
     }
 

@@ -19,12 +19,12 @@ public class FreeBatting3 : FreeBatting
     }
 
     /// <summary>
-    /// Here target1 is the random roll. On success the eye skill is added at 1, or raised by one
+    /// Here targetRate is the random roll. On success the eye skill is added at 1, or raised by one
     /// until it reaches 3.
     /// </summary>
-    protected override void TrainEye(Player player, Manager manager, int target, int target1)
+    protected override void TrainEye(Player player, Manager manager, int target, int targetRate)
     {
-        if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.Eye) >= target1)
+        if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.Eye) >= targetRate)
         {
             if(!player.SpecialSkills.ContainsKey(Player.Skill.Eye))
             {

@@ -47,14 +47,14 @@ public class InnerGame : TrainingStrategy
         player.Motivation += -baseMotivateDrain + GetLeadCompatiEffect(manager, player);
 
         //通常回路
-        int target1 = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillBat * 2;
-        int target2 = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillLongHit * 2;
-        int target3 = GetTargetValue(player, player.SenceRun, manager.SkillRun) - player.SkillRun * 2;
+        int batTarget = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillBat * 2;
+        int longHitTarget = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillLongHit * 2;
+        int runTarget = GetTargetValue(player, player.SenceRun, manager.SkillRun) - player.SkillRun * 2;
         // Contact, power and running all test against this one roll.
         int targetRate = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
 
         //バット際（仮の目標値：打撃センス仮技術x2以上の場合）
-        if (target1 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillBat) >= targetRate)
+        if (batTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillBat) >= targetRate)
         {
             player.SkillBat += GetUpWithMotivation(player);
             if (player.IsInSlump)
@@ -74,42 +74,42 @@ public class InnerGame : TrainingStrategy
         }
 
         //アーチ（仮の目標値：打撃センス仮技術x2以上の場合）
-        if (target2 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit) >= targetRate)
+        if (longHitTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit) >= targetRate)
         {
             // Power gains depend on batter type: 2/6 for Average, 4/6 for MiddleHitter, otherwise
             // always.
-            int batHitRate = 6;
+            int gainOdds = 6;
             Player.BatterType type = player.GetBatterType();
             switch (type)
             {
                 case Player.BatterType.Average:
-                    batHitRate = 2;
+                    gainOdds = 2;
                     break;
                 case Player.BatterType.MiddleHitter:
-                    batHitRate = 4;
+                    gainOdds = 4;
                     break;
             }
-            if (UnityEngine.Random.Range(0, 6) < batHitRate)
+            if (UnityEngine.Random.Range(0, 6) < gainOdds)
             {
                 player.SkillLongHit += GetUpWithMotivation(player);
             }
         }
 
         //走塁技術（仮の目標値：走力仮技術x2以上の場合）
-        if (target3 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillRun) >= targetRate)
+        if (runTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillRun) >= targetRate)
         {
             // Running gains are reversed: Slugger 2/6, MiddleHitter 4/6, otherwise always.
-            int batHitRate = 6;
+            int gainOdds = 6;
             Player.BatterType type = player.GetBatterType();
             if (type == Player.BatterType.Slugger)
             {
-                batHitRate = 2;
+                gainOdds = 2;
             }
             else if (type == Player.BatterType.MiddleHitter)
             {
-                batHitRate = 4;
+                gainOdds = 4;
             }
-            if (UnityEngine.Random.Range(0, 6) < batHitRate)
+            if (UnityEngine.Random.Range(0, 6) < gainOdds)
             {
                 player.SkillRun += GetUpWithMotivation(player);
             }
@@ -140,7 +140,7 @@ public class InnerGame : TrainingStrategy
             int targetRate2 = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
 
             // Pick-off uses the plain sense plus battery skill and shares the pitching roll.
-            int target5 = player.SencePitch + manager.SkillBattery - pitcher.SkillPickOff * 2;
+            int pickOffTarget = player.SencePitch + manager.SkillBattery - pitcher.SkillPickOff * 2;
 
             if (pitchTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(pitcher.SkillPitching) >= targetRate2)
             {
@@ -157,7 +157,7 @@ public class InnerGame : TrainingStrategy
                 player.PlayerRecord.ThrowIningTmp = UnityEngine.Random.Range(1, 5);
                 GameUtil.CheckEscapeSlump(player, false);
             }
-            if (target5 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(pitcher.SkillPickOff) >= targetRate2)
+            if (pickOffTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(pitcher.SkillPickOff) >= targetRate2)
             {
                 pitcher.SkillPickOff += GetUpWithMotivation(player);
             }
@@ -172,10 +172,10 @@ public class InnerGame : TrainingStrategy
             // Position 2 must be a Catcher object; the lead target starts from a fixed 30 plus the
             // catcher's idea.
             Catcher catcher = (Catcher)player;
-            int target6 = 30 + catcher.Idea + manager.SkillBattery - catcher.Lead * 2;
+            int leadTarget = 30 + catcher.Idea + manager.SkillBattery - catcher.Lead * 2;
             int targetRate3 = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
 
-            if (target6 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(catcher.Lead) >= targetRate3)
+            if (leadTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(catcher.Lead) >= targetRate3)
             {
                 catcher.Lead += GetUpWithMotivation(player);
             }

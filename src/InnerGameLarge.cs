@@ -27,13 +27,13 @@ public class InnerGameLarge : InnerGame
         player.Motivation += -baseMotivateDrain + GetLeadCompatiEffect(manager, player);
 
         //通常回路
-        int target1 = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillBat * 2;
-        int target2 = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillLongHit * 2;
-        int target3 = GetTargetValue(player, player.SenceRun, manager.SkillRun) - player.SkillRun * 2;
+        int batTarget = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillBat * 2;
+        int longHitTarget = GetTargetValue(player, player.SenceBatting, manager.SkillBat) - player.SkillLongHit * 2;
+        int runTarget = GetTargetValue(player, player.SenceRun, manager.SkillRun) - player.SkillRun * 2;
         int targetRate = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
 
         //バット際（仮の目標値：打撃センス仮技術x2以上の場合）
-        if (target1 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillBat) >= targetRate)
+        if (batTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillBat) >= targetRate)
         {
             player.SkillBat += GetUpWithMotivation(player);
             if (player.IsInSlump)
@@ -51,41 +51,41 @@ public class InnerGameLarge : InnerGame
         }
 
         //アーチ（仮の目標値：打撃センス仮技術x2以上の場合）
-        if (target2 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit) >= targetRate)
+        if (longHitTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillLongHit) >= targetRate)
         {
-            int batHitRate = 6;
+            int gainOdds = 6;
             Player.BatterType type = player.GetBatterType();
             switch (type)
             {
                 // Power gains here: Average 4/6, MiddleHitter and others always.
                 case Player.BatterType.Average:
-                    batHitRate = 4;
+                    gainOdds = 4;
                     break;
                 case Player.BatterType.MiddleHitter:
-                    batHitRate = 6;
+                    gainOdds = 6;
                     break;
             }
-            if (UnityEngine.Random.Range(0, 6) < batHitRate)
+            if (UnityEngine.Random.Range(0, 6) < gainOdds)
             {
                 player.SkillLongHit += GetUpWithMotivation(player);
             }
         }
 
         //走塁技術（仮の目標値：走力仮技術x2以上の場合）
-        if (target3 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillRun) >= targetRate)
+        if (runTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(player.SkillRun) >= targetRate)
         {
-            int batHitRate = 6;
+            int gainOdds = 6;
             Player.BatterType type = player.GetBatterType();
             // Running gains: Slugger 4/6, MiddleHitter and others always.
             if (type == Player.BatterType.Slugger)
             {
-                batHitRate = 4;
+                gainOdds = 4;
             }
             else if (type == Player.BatterType.MiddleHitter)
             {
-                batHitRate = 6;
+                gainOdds = 6;
             }
-            if (UnityEngine.Random.Range(0, 6) < batHitRate)
+            if (UnityEngine.Random.Range(0, 6) < gainOdds)
             {
                 player.SkillRun += GetUpWithMotivation(player);
             }
@@ -140,10 +140,10 @@ public class InnerGameLarge : InnerGame
         if (player.TrainingPosition == 2)
         {
             Catcher catcher = (Catcher)player;
-            int target6 = 30 + catcher.Idea + manager.SkillBattery - catcher.Lead * 2;
+            int leadTarget = 30 + catcher.Idea + manager.SkillBattery - catcher.Lead * 2;
             int targetRate3 = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
 
-            if (target6 * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(catcher.Lead) >= targetRate3)
+            if (leadTarget * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(catcher.Lead) >= targetRate3)
             {
                 catcher.Lead += GetUpWithMotivation(player);
             }

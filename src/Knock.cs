@@ -28,20 +28,20 @@ public class Knock : TrainingStrategy
         {
             player.ThrowPow += 1;
         }
-        int item = 0;
+        int facilityBonus = 0;
         // Owning school item 5 adds 15 to the fielding target.
         if(GameData.GetMySchool().hasItem(5))
         {
-            item = 15;
+            facilityBonus = 15;
         }
-        int target = GetTargetValue(player, player.SenceDefence, manager.SkillFielder) + item - player.TrainingPositionDefence * 2;
+        int target = GetTargetValue(player, player.SenceDefence, manager.SkillFielder) + facilityBonus - player.TrainingPositionDefence * 2;
         int targetRate = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
         // The level rate uses infield basics for positions below 7 and outfield skill otherwise,
         // while the target uses the position's own defence.
-        int szSkill =
+        int levelSkill =
             player.TrainingPosition < 7 ? player.SkillInField : player.SkillOutField;
 
-        if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(szSkill) >= targetRate)
+        if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(levelSkill) >= targetRate)
         {
             player.TrainingPositionDefence += GetUpWithMotivation(player);
         }

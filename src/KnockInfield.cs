@@ -24,12 +24,12 @@ public class KnockInfield : TrainingStrategy
         Manager manager = GetManager(leader, player);
         player.Motivation += -baseMotivateDrain + GetLeadCompatiEffect(manager, player);
 
-        int item = 0;
+        int facilityBonus = 0;
         if (GameData.GetMySchool().hasItem(5))
         {
-            item = 15;
+            facilityBonus = 15;
         }
-        int target = GetTargetValue(player, player.SenceDefence, manager.SkillFielder) + item - player.SkillInField * 2;
+        int target = GetTargetValue(player, player.SenceDefence, manager.SkillFielder) + facilityBonus - player.SkillInField * 2;
         // The roll is scaled to 80%, e.g. a roll of 50 becomes 40, making success easier than in
         // other drills.
         int targetRate = UnityEngine.Random.Range(1, TARGET_BASE_MAX)*8/10;

@@ -33,14 +33,14 @@ public class KnockOutfield : TrainingStrategy {
 		// A zero drain means morale changes only by the leader compatibility effect.
 		player.Motivation = player.Motivation - baseMotivateDrain + GetLeadCompatiEffect(manager, player);
 
-        int friendBonus = 0;
+        int facilityBonus = 0;
         if(GameData.GetMySchool().hasItem(5)) //身体運能向上施設
         {
             // The facility adds a flat 15 to the target before the skill penalty is subtracted.
-            friendBonus = 15;
+            facilityBonus = 15;
         }
         // Subtracting twice the current outfield skill makes growth harder as the skill rises.
-        int target = GetTargetValue(player, player.SenceDefence, manager.SkillFielder) + friendBonus - player.SkillOutField*2;
+        int target = GetTargetValue(player, player.SenceDefence, manager.SkillFielder) + facilityBonus - player.SkillOutField*2;
 
         //成長判定
         int rndValue = UnityEngine.Random.Range(1, TARGET_BASE_MAX) * 8 / 10;

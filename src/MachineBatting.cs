@@ -33,12 +33,12 @@ public class MachineBatting : TrainingStrategy {
 
 		player.Motivation = player.Motivation - baseMotivateDrain + GetLeadCompatiEffect(manager, player);
 
-		int skillBat = GetTargetValue (player, player.SenceBatting, manager.SkillBat);
+		int baseTarget = GetTargetValue (player, player.SenceBatting, manager.SkillBat);
 		// All three targets share one base value, each reduced by twice its own skill, so the
 		// strongest skill grows slowest.
-		int targetBat = skillBat - player.SkillBat * 2;
-		int targetLongHit = skillBat - player.SkillLongHit * 2;
-		int targetBant = skillBat - player.SkillBant * 2;
+		int targetBat = baseTarget - player.SkillBat * 2;
+		int targetLongHit = baseTarget - player.SkillLongHit * 2;
+		int targetBant = baseTarget - player.SkillBant * 2;
 
 		//成長判定
 		int rndValue = UnityEngine.Random.Range (1, TARGET_BASE_MAX);

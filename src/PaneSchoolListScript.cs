@@ -91,8 +91,8 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
             RawSchoolScript.School = school;
             RawSchoolScript.Mode = RawSchoolScript.TouchMode.SelectRival;
 
-            Text tmp = RawSchool.transform.Find("Text").GetComponent<Text>();
-            tmp.text = school.Name;
+            Text nameText = RawSchool.transform.Find("Text").GetComponent<Text>();
+            nameText.text = school.Name;
             RawSchoolScript.ResizeText();
             cnt++;
         }
@@ -170,8 +170,8 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
             // SelectList mode here versus SelectRival in the per-turn list; the row script behaves
             // differently per mode.
             RawSchoolScript.Mode = RawSchoolScript.TouchMode.SelectList;
-            Text tmp = RawSchoolScript.transform.Find("Text").GetComponent<Text>();
-            tmp.text = school.Name;
+            Text nameText = RawSchoolScript.transform.Find("Text").GetComponent<Text>();
+            nameText.text = school.Name;
             RawSchoolScript.ResizeText();
 
             cnt++;
@@ -413,10 +413,10 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
         var schoolContent = transform.Find("ScrollView").Find("Viewport").Find("Content");
         // Only the first row found is used; its DeselectAll(null) is expected to clear selection
         // across all rows.
-        var selectedSchool = schoolContent.GetComponentInChildren<RawSchoolScript>();
-        if (selectedSchool != null)
+        var firstRow = schoolContent.GetComponentInChildren<RawSchoolScript>();
+        if (firstRow != null)
         {
-            selectedSchool.DeselectAll(null);
+            firstRow.DeselectAll(null);
         }
     }
 }

@@ -102,14 +102,14 @@ public class PaneTrainingInfoScript : MonoBehaviour, IDragHandler, IBeginDragHan
         var spriteIndex = train.Level - 1 > 0 ? train.Level - 1 : 0;
         levelImage.sprite = levelSprites[spriteIndex];
 
-        string byLabel = "ストレス：" + train.BaseMotivateDrain;
+        string motivationLabel = "ストレス：" + train.BaseMotivateDrain;
         if (train.BaseMotivateDrain < 0)
         {
             int val = train.BaseMotivateDrain * -1;
-            byLabel = "やる気UP：" + val;
+            motivationLabel = "やる気UP：" + val;
         }
 
-        transform.Find("PaneExplain").Find("DspExplain").GetComponent<Text>().text = "疲労度：" + train.BaseEnergyDrain + "　" + byLabel + "\n" + train.Explain;
+        transform.Find("PaneExplain").Find("DspExplain").GetComponent<Text>().text = "疲労度：" + train.BaseEnergyDrain + "　" + motivationLabel + "\n" + train.Explain;
 
         ShowLeader(train, leader);
 
@@ -240,9 +240,9 @@ public class PaneTrainingInfoScript : MonoBehaviour, IDragHandler, IBeginDragHan
             transform.Find("DspLeaderHumanity").GetComponent<Image>().color = Color.clear;
             transform.Find("LblLeaderSkill1").GetComponent<Text>().text = TrainingStrategy.LeaderSkillToString(train.LeaderSkillEnum);
             transform.Find("DspLeaderSkill1").GetComponent<Image>().enabled = false;
-            var faceText = transform.Find("DspLeaderSkill1Text").GetComponent<Text>();
-            faceText.enabled = true;
-            faceText.text = "-";
+            var leaderSkillText = transform.Find("DspLeaderSkill1Text").GetComponent<Text>();
+            leaderSkillText.enabled = true;
+            leaderSkillText.text = "-";
             return;
         }
 

@@ -56,14 +56,14 @@ public class Pitching : TrainingStrategy {
                 p.SkillCacth += GetUpWithMotivation(player);
             }
 		} else { //投手 or 野手
-            int friendBonus = 0;
+            int facilityBonus = 0;
             if(GameData.GetMySchool().hasItem(6)) //球質向上施設
             {
-                friendBonus = 15;
+                facilityBonus = 15;
             }
 
             //球質
-            int target = GetTargetValue(player, player.SencePitch, manager.SkillBattery) + friendBonus - p.SkillPitching * 2;
+            int target = GetTargetValue(player, player.SencePitch, manager.SkillBattery) + facilityBonus - p.SkillPitching * 2;
 
             //成長判定
             int rndValue = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
@@ -73,7 +73,7 @@ public class Pitching : TrainingStrategy {
             }
 
             //変化球
-            target = player.SencePitch + manager.SkillBattery + friendBonus - 30;
+            target = player.SencePitch + manager.SkillBattery + facilityBonus - 30;
 
             rndValue = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
             if (target * GetLeadCompatiProbabRate(manager, player) * GetLevelProbabRate(p.SkillPitching) >= rndValue)

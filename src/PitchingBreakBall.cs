@@ -49,15 +49,15 @@ public class PitchingBreakBall : TrainingStrategy {
                 p.SkillCacth += GetUpWithMotivation(player);
             }
 		} else { //投手 or 野手
-            int friendBonus = 0;
+            int facilityBonus = 0;
             if (GameData.GetMySchool().hasItem(6)) //球質向上施設
             {
-                friendBonus = 15;
+                facilityBonus = 15;
             }
 
             // Flat 12 penalty instead of a skill-scaled one, so the target does not shrink as
             // pitching skill rises.
-            int target = GetTargetValue(player, player.SencePitch, manager.SkillBattery) + friendBonus - 12;
+            int target = GetTargetValue(player, player.SencePitch, manager.SkillBattery) + facilityBonus - 12;
 
             //成長判定
             int rndValue = UnityEngine.Random.Range(1, TARGET_BASE_MAX);
@@ -94,16 +94,16 @@ public class PitchingBreakBall : TrainingStrategy {
     /// </summary>
     private bool HasLackBall(Pitcher p)
     {
-        bool hasLH = false;
+        bool hasLevel1Ball = false;
         int cnt = 0;
         foreach(var t in p.SpecialBallList.Values) //途中変化球が存在するか
         {
             // Each ball adds 3 minus its level, so two level 2 balls and one level 1 give 1 + 1 +
             // 2 = 4.
             cnt += 3-t;
-            if (t == 1) hasLH = true;
+            if (t == 1) hasLevel1Ball = true;
         }
-        return cnt >= 3 || hasLH;
+        return cnt >= 3 || hasLevel1Ball;
     }
 
     /// <summary>
@@ -121,17 +121,17 @@ public class PitchingBreakBall : TrainingStrategy {
                 if (player.TrainingDic.ContainsKey(GameData.NowDayInWeek) &&
                     player.TrainingDic[GameData.NowDayInWeek] != t.TrainingDic[GameData.NowDayInWeek]) continue;
                 if ((t as Pitcher).SpecialBallList.Count == 0) continue;
-                bool flag = false;
+                bool canTeach = false;
                 foreach (var key in (t as Pitcher).SpecialBallList.Keys)
                 {
                     // A teacher qualifies when it has a ball the learner lacks and the learner
                     // holds fewer than two in any one category.
                     if(!player.SpecialBallList.ContainsKey(key) && player.CountSpecialBallByCategory(key.CategoryEnum) < 2)
                     {
-                        flag = true;
+                        canTeach = true;
                     }
                 }
-                if (flag) { pList.Add(t); }
+                if (canTeach) { pList.Add(t); }
             }
         }
 
