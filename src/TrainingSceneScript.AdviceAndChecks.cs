@@ -352,12 +352,12 @@ public partial class TrainingSceneScript : MonoBehaviour
 
                     // Checks days 1 to 7; each day scheduled with ShadowPitching adds 6 and marks
                     // the player.
-                    for (int place = 1; place <= 7; place++)
+                    for (int day = 1; day <= DATE_NUM; day++)
                     {
-                        if (player.TrainingDic.ContainsKey(place))
+                        if (player.TrainingDic.ContainsKey(day))
                         {
-                            int selectIndex = player.TrainingDic[place];
-                            if (GameData.TrainingPlans[place][selectIndex] is ShadowPitching)
+                            int place = player.TrainingDic[day];
+                            if (GameData.TrainingPlans[day][place] is ShadowPitching)
                             {
                                 weight += 6;
                                 ((Pitcher)player).IsTrainingShadowPitching = true;
@@ -429,13 +429,13 @@ public partial class TrainingSceneScript : MonoBehaviour
             {
                 // Moves the batter type up one in the cycle 1→2→3→1; for an enum, GetHashCode
                 // gives its underlying value.
-                int type = candidate.GetBatterType().GetHashCode() == 3 ? 1 : (int)candidate.GetBatterType().GetHashCode() + 1;
+                int type = candidate.GetBatterType().GetHashCode() == 3 ? 1 : candidate.GetBatterType().GetHashCode() + 1;
                 candidate.ChallangingBatterType = (Player.BatterType)Enum.ToObject(typeof(Player.BatterType), type);
             }
             else
             {
                 // Moves the batter type down one in the reverse cycle 3→2→1→3.
-                int type = candidate.GetBatterType().GetHashCode() == 1 ? 3 : (int)candidate.GetBatterType().GetHashCode() - 1;
+                int type = candidate.GetBatterType().GetHashCode() == 1 ? 3 : candidate.GetBatterType().GetHashCode() - 1;
                 candidate.ChallangingBatterType = (Player.BatterType)Enum.ToObject(typeof(Player.BatterType), type);
             }
             this.eventPersonList.Add(candidate);
@@ -508,7 +508,7 @@ public partial class TrainingSceneScript : MonoBehaviour
             // Roll 0-100 minus 91 gives -91 to 9 (plus the winter bonus); low Humanity players
             // fail more often.
             int weight = UnityEngine.Random.Range(0, 101) - 91 + winterTrainingWeight;
-            int motiWeight = UnityEngine.Random.Range(0, 101) - 91 + winterTrainingWeight;
+            int otherWeight = UnityEngine.Random.Range(0, 101) - 91 + winterTrainingWeight;
 
             if (player.Humanity + ((player.Motivation - 40) / 10) <= weight)
             {
@@ -517,7 +517,7 @@ public partial class TrainingSceneScript : MonoBehaviour
                 {
                     // Only players whose Character values differ by exactly 2 can quarrel; the
                     // manager's Humanity makes it harder.
-                    if (otherPlayer.Humanity + ((otherPlayer.Motivation - 40) / 10) + player.Humanity + managerHumanity < weight + motiWeight && Math.Abs(otherPlayer.Character - player.Character) == 2)
+                    if (otherPlayer.Humanity + ((otherPlayer.Motivation - 40) / 10) + player.Humanity + managerHumanity < weight + otherWeight && Math.Abs(otherPlayer.Character - player.Character) == 2)
                     {
                         this.eventPersonList.Add(player);
                         this.eventPersonList.Add(otherPlayer);

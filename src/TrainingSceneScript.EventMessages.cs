@@ -420,66 +420,66 @@ public partial class TrainingSceneScript : MonoBehaviour
 	private void ShowChangeStyleMessage()
 	{
 		// The cast requires slot 0 to be a Pitcher even for batting-hand and batter-type requests.
-		Pitcher face = (Pitcher)eventPersonList[0];
+		Pitcher pitcher = (Pitcher)eventPersonList[0];
 		
 		PanePlayerDialogs.Instance.ClearDialogView();
 		// A pending arm-angle change opens the pitcher view; batting requests open the fielder
 		// view.
-		if(face.ChallangingArmAngleId != 0) {
-			PanePlayerDialogs.Instance.ShowDialog(face,true,PanePlayerDialogMode.PITCHER,null,true);
+		if(pitcher.ChallangingArmAngleId != 0) {
+			PanePlayerDialogs.Instance.ShowDialog(pitcher,true,PanePlayerDialogMode.PITCHER,null,true);
 		} else {
-			PanePlayerDialogs.Instance.ShowDialog(face,true,PanePlayerDialogMode.FIELDER,null,true);
+			PanePlayerDialogs.Instance.ShowDialog(pitcher,true,PanePlayerDialogMode.FIELDER,null,true);
 		}
 		
 		List<string> messages = new List<string>();
 		List<Person> messagers = new List<Person>();
 		messagers.Add(eventPersonList[0]);
-		string str = "";
+		string armAngleName = "";
 		// The priority is arm angle, then batting hand, then batter type. ShowChangeStyleOption
 		// repeats the same order, so both must stay in step.
-		if(face.ChallangingArmAngleId != 0) {
-			switch(face.ChallangingArmAngleId)
+		if(pitcher.ChallangingArmAngleId != 0) {
+			switch(pitcher.ChallangingArmAngleId)
 			{
 			case 4:
-				str = "オーバースロー";
+				armAngleName = "オーバースロー";
 				break;
 			case 3:
-				str = "スリークォーター";
+				armAngleName = "スリークォーター";
 				break;
 			case 2:
-				str = "サイドスロー";
+				armAngleName = "サイドスロー";
 				break;
 			// Any non-zero id other than 2, 3 or 4 falls through to underhand.
 			default:
-				str = "アンダースロー";
+				armAngleName = "アンダースロー";
 				break;
 			}
 		}
-		// Equal ids mean a new delivery with the same arm angle; str is not shown in this case.
-		if(face.ChallangingArmAngleId == (int)face.ArmAngleEnum) {
+		// Equal ids mean a new delivery with the same arm angle; armAngleName is not shown in this case.
+		if(pitcher.ChallangingArmAngleId == (int)pitcher.ArmAngleEnum) {
 			string message = "監督。僕、今のフォームを変えようかと思うんですが…。\n腕の角度は変えないつもりですが、テークバックとかもっと…";
 			messages.Add(message);
 			messagers.Add(GameData.GetManager());
-			string appendMessage = "（"+face.NameFirst+"は今"+face.ArmAngleStr+"で"+face.GetBallSpeed()+"キロ出せている。";
+			string appendMessage = "（"+pitcher.NameFirst+"は今"+pitcher.ArmAngleStr+"で"+pitcher.GetBallSpeed()+"キロ出せている。";
 			appendMessage += "センスがあればスムーズに変えたり戻したりできるだろうが、彼の投球センスは…）";
 			messages.Add(appendMessage);
-		} else if(face.ChallangingArmAngleId != 0) {
-			string message = "監督。僕、今のフォームを"+str+"に変えようかと思うんですが…";
+		} else if(pitcher.ChallangingArmAngleId != 0) {
+			string message = "監督。僕、今のフォームを"+armAngleName+"に変えようかと思うんですが…";
 			messages.Add(message);
 			messagers.Add(GameData.GetManager());
-			string appendMessage = "（"+face.NameFirst+"は今"+face.ArmAngleStr+"で"+face.GetBallSpeed()+"キロ出せている。";
+			string appendMessage = "（"+pitcher.NameFirst+"は今"+pitcher.ArmAngleStr+"で"+pitcher.GetBallSpeed()+"キロ出せている。";
 			appendMessage += "センスがあればスムーズに変えたり戻したりできるだろうが、彼の投球センスは…）";
 			messages.Add(appendMessage);
-		} else if(face.ChallangingBatHand != 0) {
+		} else if(pitcher.ChallangingBatHand != 0) {
 			// ChallangingBatHand is stored 10 above the value GetHandStr takes.
-			string message = "監督。僕、"+GameDictionalies.GetHandStr(face.ChallangingBatHand-10)+"打ちに変えようかと思うんですが…";
+			string message = "監督。僕、"+GameDictionalies.GetHandStr(pitcher.ChallangingBatHand-10)+"打ちに変えようかと思うんですが…";
 			messages.Add(message);
 			messagers.Add(GameData.GetManager());
 			string message2 = "（利き腕を変えると一時的に能力が下がるし、バッターとしてのタイプも変わる事がある）";
 			messages.Add(message2);
 		} else {
 			// Batter-type requests get a single line with no manager reply.
-			string message = "監督。僕、"+GameDictionalies.GetBatterTypeStr(face.ChallangingBatterType)+"を目指したくて…今のフォームを変えようかと思うんですが…";
+			string message = "監督。僕、"+GameDictionalies.GetBatterTypeStr(pitcher.ChallangingBatterType)+"を目指したくて…今のフォームを変えようかと思うんですが…";
 			messages.Add(message);
 		}
 
@@ -499,17 +499,17 @@ public partial class TrainingSceneScript : MonoBehaviour
 		List<string> messages = new List<string>();
 		List<Person> messagers = new List<Person>();
 		messagers.Add(eventPersonList[0]);
-		Pitcher face = (Pitcher)eventPersonList[0];
+		Pitcher pitcher = (Pitcher)eventPersonList[0];
 		// Uses the same order of checks as ShowChangeStyleMessage, so the prompt matches the
 		// request that was shown.
-		if(face.ChallangingArmAngleId != 0) {
+		if(pitcher.ChallangingArmAngleId != 0) {
 			string message = "（果たしてこのフォームを変させるべきか…）";
 			messages.Add(message);
-		} else if(face.ChallangingBatHand != 0) {
+		} else if(pitcher.ChallangingBatHand != 0) {
 			string message = "（果たして今挑戦させるべきか…）";
 			messages.Add(message);
 		} else {
-			string message = "（"+face.NameFirst+"は今は"+GameDictionalies.GetBatterTypeStr(face.GetBatterType())+"。それを変させるべきか…）";
+			string message = "（"+pitcher.NameFirst+"は今は"+GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType())+"。それを変させるべきか…）";
 			messages.Add(message);
 		}
 		

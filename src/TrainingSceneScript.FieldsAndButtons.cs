@@ -43,7 +43,7 @@ public partial class TrainingSceneScript : MonoBehaviour
     /// </summary>
     private void CopyTraining(){
         int operateDayBefore = operateDay - 1;
-        if (operateDayBefore <= 0)operateDayBefore = 7;
+        if (operateDayBefore <= 0)operateDayBefore = DATE_NUM;
 
         // Places are keyed from 1 to MAX_PLACES, not from 0.
         for (int i = 1; i <= TrainingSceneScript.MAX_PLACES; i++){

@@ -49,7 +49,7 @@ public partial class TrainingSceneScript : MonoBehaviour
         List<string> messages = new List<String>();
         List<Person> messengers = new List<Person>();
         Pitcher pitcher = (Pitcher)this.eventPersonList[0];
-        string managerMessage2 = "";
+        string resultMessage = "";
         string pitcherMessage = "";
         if (pitcher.ChallangingBatHand != 0)
         {
@@ -59,14 +59,14 @@ public partial class TrainingSceneScript : MonoBehaviour
             if (meetDiff >= 0)
             {
                 // The previous values must be read before BatHand and SkillBat change, because the
-                // summary at 84 compares against them.
+                // summary below compares against them.
                 int previousBathand = pitcher.BatHand;
                 int previousMeet = pitcher.GetMeet();
                 int previousLongHit = pitcher.GetLongHit();
                 // The pending hand is stored as hand plus 10, and 0 is the no-change value tested
                 // above.
                 pitcher.BatHand = pitcher.ChallangingBatHand - 10;
-                managerMessage2 += GameDictionalies.GetHandStr(pitcher.BatHand) + "打ち、どうやらいけそうだ…。";
+                resultMessage += GameDictionalies.GetHandStr(pitcher.BatHand) + "打ち、どうやらいけそうだ…。";
                 //今は、元の利き腕を捨てる変更のみ対応
                 if (previousBathand != 2)
                 {
@@ -75,19 +75,19 @@ public partial class TrainingSceneScript : MonoBehaviour
                 }
                 if (pitcher.BatHand == 0)
                 {
-                    managerMessage2 += "ボールを強く叩けてる。\n";
+                    resultMessage += "ボールを強く叩けてる。\n";
                     pitcher.SkillLongHit += 3;
                 }
                 else
                 {
-                    managerMessage2 += "\n";
+                    resultMessage += "\n";
                 }
                 if (previousBathand == 2 && pitcher.BatHand == 1)
                 {
                     pitcher.SkillBat += 2;
                 }
                 //スキルの上下に関するメッセージ
-                managerMessage2 = "ミート " + SkillUpDownStr(previousMeet, pitcher.GetMeet()) + "／長打力 " + SkillUpDownStr(previousLongHit, pitcher.GetLongHit()) + "\n" + managerMessage2;
+                resultMessage = "ミート " + SkillUpDownStr(previousMeet, pitcher.GetMeet()) + "／長打力 " + SkillUpDownStr(previousLongHit, pitcher.GetLongHit()) + "\n" + resultMessage;
 
                 // Values 0 to 3. A result equal to None or to the current type leaves the batter
                 // type as it is.
@@ -97,12 +97,12 @@ public partial class TrainingSceneScript : MonoBehaviour
                 if (batTyoeEnum != Player.BatterType.None && batTyoeEnum != pitcher.GetBatterType())
                 {
                     pitcher.SetBatterType(batTyoeEnum);
-                    managerMessage2 += "なんだか、" + GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "みたいな打球になったぞ…！";
+                    resultMessage += "なんだか、" + GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "みたいな打球になったぞ…！";
                 }
             }
             else
             {
-                managerMessage2 += "やっぱり、利き腕の変更なんてそう簡単に身につくもんじゃないか…。";
+                resultMessage += "やっぱり、利き腕の変更なんてそう簡単に身につくもんじゃないか…。";
             }
         }
         else if (pitcher.ChallangingBatterType != Player.BatterType.None)
@@ -114,25 +114,25 @@ public partial class TrainingSceneScript : MonoBehaviour
             int batTypePersent = UnityEngine.Random.Range(-7, 7);
             if (batTypePersent > 0)
             {
-                managerMessage2 += "このフォーム…いいかも。\n";
+                resultMessage += "このフォーム…いいかも。\n";
                 pitcher.SkillBat += batTypePersent;
                 pitcher.SetBatterType(pitcher.ChallangingBatterType);
-                managerMessage2 = "ミート " + SkillUpDownStr(nowMeet, pitcher.GetMeet()) + "／長打力 " + SkillUpDownStr(nowLongHit, pitcher.GetLongHit()) + "\n" + managerMessage2;
-                managerMessage2 += "俺は" + GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "になる…！";
+                resultMessage = "ミート " + SkillUpDownStr(nowMeet, pitcher.GetMeet()) + "／長打力 " + SkillUpDownStr(nowLongHit, pitcher.GetLongHit()) + "\n" + resultMessage;
+                resultMessage += "俺は" + GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "になる…！";
             }
             else if (batTypePersent <= -5)
             {
-                managerMessage2 += "このフォーム…ダメかも。\n…やっぱり戻すか。";
-                managerMessage2 += GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "に徹するか…。";
+                resultMessage += "このフォーム…ダメかも。\n…やっぱり戻すか。";
+                resultMessage += GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "に徹するか…。";
                 pitcher.ChallangingBatterType = Player.BatterType.None;
             }
             else
             {
-                managerMessage2 += "このフォーム…こんなもんかなあ。\n";
+                resultMessage += "このフォーム…こんなもんかなあ。\n";
                 pitcher.SkillBat += batTypePersent;
                 pitcher.SetBatterType(pitcher.ChallangingBatterType);
-                managerMessage2 = "ミート " + SkillUpDownStr(nowMeet, pitcher.GetMeet()) + "／長打力 " + SkillUpDownStr(nowLongHit, pitcher.GetLongHit()) + "\n" + managerMessage2;
-                managerMessage2 += "これで" + GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "になれればいいんだけど…。";
+                resultMessage = "ミート " + SkillUpDownStr(nowMeet, pitcher.GetMeet()) + "／長打力 " + SkillUpDownStr(nowLongHit, pitcher.GetLongHit()) + "\n" + resultMessage;
+                resultMessage += "これで" + GameDictionalies.GetBatterTypeStr(pitcher.GetBatterType()) + "になれればいいんだけど…。";
             }
         }
         else if (pitcher.ChallangingArmAngleId != 0)
@@ -158,20 +158,20 @@ public partial class TrainingSceneScript : MonoBehaviour
                     diff = UnityEngine.Random.Range(-10, 3);//多少下に振る
                 }
             }
-            managerMessage2 += "フォーム変えて";
+            resultMessage += "フォーム変えて";
             // Only values of 2 or more count as better and -2 or less as worse. -1 to 1 reads as
             // no change.
             if (diff > 1)
             {
-                managerMessage2 += "コントロールはしやすい気がする。";
+                resultMessage += "コントロールはしやすい気がする。";
             }
             else if (diff < -1)
             {
-                managerMessage2 += "コントロールは悪くなった。\n";
+                resultMessage += "コントロールは悪くなった。\n";
             }
             else
             {
-                managerMessage2 += "コントロールは大差なしか。\n";
+                resultMessage += "コントロールは大差なしか。\n";
             }
             // GetHashCode of an int-backed enum is its numeric value, so this is true when the new
             // angle id is greater than the current one.
@@ -181,31 +181,31 @@ public partial class TrainingSceneScript : MonoBehaviour
             {
                 if (armAngleEffect - pitcher.GetNowArmAngleEffect() > 0)
                 {
-                    managerMessage2 += "球速は上がったが…";
+                    resultMessage += "球速は上がったが…";
                 }
                 else
                 {
-                    managerMessage2 += "球速上がるかと思ったのに…ダメだ。";
+                    resultMessage += "球速上がるかと思ったのに…ダメだ。";
                 }
             }
             else if (armAngleEffect - pitcher.GetNowArmAngleEffect() > 0)
             {
-                managerMessage2 += "球速下がるかと思ったが…上がったぞ！";
+                resultMessage += "球速下がるかと思ったが…上がったぞ！";
             }
             else
             {
-                managerMessage2 += "球速下がるのは覚悟してたが…";
+                resultMessage += "球速下がるのは覚悟してたが…";
             }
             //ガチャを引く候補一覧を作る
             List<SpecialBall> specialBallGachaList = DataCreater.CreateSpecialBallGacha((Pitcher.ArmAngle)System.Enum.ToObject(typeof(Pitcher.ArmAngle), pitcher.ChallangingArmAngleId));
-            // CreateSpecialBallGacha must return at least one entry, since the index is used at
-            // 186 and 254.
-            int specialBallGacha = UnityEngine.Random.Range(0, specialBallGachaList.Count);
+            // CreateSpecialBallGacha must return at least one entry, since the index is used
+            // below.
+            int gachaIndex = UnityEngine.Random.Range(0, specialBallGachaList.Count);
             //素質的には1,1が一番高い時もある。そのくらいの確率にする。
             int gachaRank = Math.Max(UnityEngine.Random.Range(1, 3) + UnityEngine.Random.Range(1, 3) - 2, 1);
             int discardBall = UnityEngine.Random.Range(0, SpecialBall.BallEnum.ShootSpecial.GetHashCode() + 1);
             int gachaDiff = 0;
-            SpecialBall gachaBall = pitcher.GetSpecialBall(specialBallGachaList[specialBallGacha].SpecialBallEnum);
+            SpecialBall gachaBall = pitcher.GetSpecialBall(specialBallGachaList[gachaIndex].SpecialBallEnum);
             SpecialBall discardSpecialBall = null;
             //現在の球で軌道が合わなくなったり、軌道が被る変化球を消す。フォーム変化前と（ガチャで出る球種と被る or 引いた球と被る or ストレート混合)
             foreach (SpecialBall ball in pitcher.SpecialBallList.Keys)
@@ -225,24 +225,24 @@ public partial class TrainingSceneScript : MonoBehaviour
                 // A pitch already held scores its new rank minus its held rank, e.g. rank 1 over a
                 // held 3 gives -2.
                 gachaDiff = gachaRank - pitcher.SpecialBallList[gachaBall];
-                managerMessage2 += gachaBall.Name + "の投げ方が変わったけど精度" + gachaRank.ToString() + "てとこか…";
+                resultMessage += gachaBall.Name + "の投げ方が変わったけど精度" + gachaRank.ToString() + "てとこか…";
             }
             else
             {
                 // A pitch not yet held scores 5 plus its rank, so 6 or 7.
                 gachaDiff = 5 + gachaRank;
-                managerMessage2 += "この投げ方だと" + specialBallGachaList[specialBallGacha].Name + "が投げられる！";
+                resultMessage += "この投げ方だと" + specialBallGachaList[gachaIndex].Name + "が投げられる！";
             }
             messengers.Add(pitcher);
-            messages.Add(managerMessage2);
+            messages.Add(resultMessage);
             if (discardSpecialBall != null && discardSpecialBall != gachaBall)
             {
                 // A lost pitch costs 5 plus its level, e.g. level 2 subtracts 7. It is skipped
                 // when it is the drawn pitch, because that one is replaced anyway.
                 gachaDiff -= 5 + pitcher.SpecialBallList[discardSpecialBall];
-                string managerMessage = "でも、前と同じ感覚で" + discardSpecialBall.Name + "投げてもてんで入らなくなっちまうんだな…";
+                string discardMessage = "でも、前と同じ感覚で" + discardSpecialBall.Name + "投げてもてんで入らなくなっちまうんだな…";
                 messengers.Add(pitcher);
-                messages.Add(managerMessage);
+                messages.Add(discardMessage);
             }
             //監督が隠し球候補するため、テンポラリも加える
             int tempSkillHideBall = 0;
@@ -265,11 +265,11 @@ public partial class TrainingSceneScript : MonoBehaviour
                 }
             }
             int diffValue = 0;
-            // before scores the new angle id and after scores the current angle, so diffValue is
-            // new minus current. For example, new id 1 from Side gives 12 - 6 = 6.
-            int before = pitcher.ChallangingArmAngleId == 1 ? 12 : pitcher.ChallangingArmAngleId == 2 ? 6 : 0;
-            int after = pitcher.ArmAngleEnum == Pitcher.ArmAngle.Under ? 12 : pitcher.ArmAngleEnum == Pitcher.ArmAngle.Side ? 6 : 0;
-            diffValue = before - after;
+            // newAngleScore scores the new angle id and currentAngleScore the current angle, so
+            // diffValue is new minus current. For example, new id 1 from Side gives 12 - 6 = 6.
+            int newAngleScore = pitcher.ChallangingArmAngleId == 1 ? 12 : pitcher.ChallangingArmAngleId == 2 ? 6 : 0;
+            int currentAngleScore = pitcher.ArmAngleEnum == Pitcher.ArmAngle.Under ? 12 : pitcher.ArmAngleEnum == Pitcher.ArmAngle.Side ? 6 : 0;
+            diffValue = newAngleScore - currentAngleScore;
             // The new angle is kept when this sum is zero or more: control change, speed effect
             // gain, angle score difference, pitch gain or loss, and four points per step of
             // hide-ball change. For example 2 + 3 + 0 + (6 - 7) + 0 = 4, so the change is kept.
@@ -279,9 +279,9 @@ public partial class TrainingSceneScript : MonoBehaviour
                 pitcher.ArmAngleEnum = armAngle;
                 pitcher.SkillPitching += diff;
                 pitcher.SetNowArmAngleEffect(armAngleEffect, false);
-                // The detailed report was already queued at 208. Reassigning here only sets the
-                // closing line appended at 274.
-                managerMessage2 = "よし、この新しい" + pitcher.ArmAngleStr + "で行こう！";
+                // The detailed report was already queued above. Reassigning here only sets the
+                // closing line appended after this branch.
+                resultMessage = "よし、この新しい" + pitcher.ArmAngleStr + "で行こう！";
                 //ガチャに失敗してもこの後で再度消す事ないし、当選しても消してるので、リセットか足すのみ可
                 if (gachaBall != null)
                 {
@@ -293,7 +293,7 @@ public partial class TrainingSceneScript : MonoBehaviour
                 {
                     pitcher.SpecialBallList.Remove(discardSpecialBall);
                 }
-                pitcher.SpecialBallList.Add(specialBallGachaList[specialBallGacha], gachaRank);
+                pitcher.SpecialBallList.Add(specialBallGachaList[gachaIndex], gachaRank);
                 if (tempSkillHideBall != pitcher.GetSpecialSkillValue(Player.Skill.HideBall))
                 {
                     pitcher.SetSpecialSkill(Player.Skill.HideBall, tempSkillHideBall);
@@ -302,7 +302,7 @@ public partial class TrainingSceneScript : MonoBehaviour
             else
             {
                 string beforeStyle = pitcher.ArmAngleStr;
-                managerMessage2 = "元の" + beforeStyle + "戻すか…";
+                resultMessage = "元の" + beforeStyle + "戻すか…";
                 // With sense 0 this is a 35 in 100 chance. Sense of 35 or more never triggers it.
                 if (UnityEngine.Random.Range(0, 100) + pitcher.SencePitch < 35)
                 {
@@ -316,7 +316,7 @@ public partial class TrainingSceneScript : MonoBehaviour
             }
         }
         messengers.Add(pitcher);
-        messages.Add(managerMessage2);
+        messages.Add(resultMessage);
         if (pitcherMessage.Length > 0)
         {
             messengers.Add(pitcher);
@@ -708,8 +708,8 @@ public partial class TrainingSceneScript : MonoBehaviour
                         {
                             discardSpecialBall = ball;
                             discardPitcher = player;
-                            // This break leaves only the inner loop. The check at 648 ends the
-                            // outer one.
+                            // This break leaves only the inner loop. The check after the second
+                            // loop ends the outer one.
                             break;
                         }
                     }

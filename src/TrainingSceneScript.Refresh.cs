@@ -82,8 +82,7 @@ public partial class TrainingSceneScript : MonoBehaviour {
         //Rawplayer生成
         var prePlayer = (GameObject)Resources.Load("RawPlayer");
         for (int i = 0; i < GameData.GetMyPlayers().Count; i++) {
-            var rawPlayer = CreatePlayerRaw(prePlayer, GameData.GetMyPlayers()[i]);
-            rawPlayers.Add(rawPlayer);
+            rawPlayers.Add(CreatePlayerRaw(prePlayer, GameData.GetMyPlayers()[i]));
         }
 
         // 練習開始ボタンの有効／無効を判断
@@ -457,8 +456,7 @@ public partial class TrainingSceneScript : MonoBehaviour {
         transform.Find("PaneSchool").gameObject.SetActive(false);
 
         //--- 次のイベントを表示
-        var txtEvent = GameData.GetNowTargetTournamentStr();
-        nowEventText.SetText(txtEvent);
+        nowEventText.SetText(GameData.GetNowTargetTournamentStr());
     }
 
     /// <summary>
@@ -477,11 +475,8 @@ public partial class TrainingSceneScript : MonoBehaviour {
     }
 
     public void RefreshTotalCost() {
-        var max_cost = GameData.GetMySchool().TotalCost;
-        viewCosts.SetMaxCost(max_cost);
-
-        var total_cost = GetTotalCost();
-        viewCosts.SetTotalCost(total_cost);
+        viewCosts.SetMaxCost(GameData.GetMySchool().TotalCost);
+        viewCosts.SetTotalCost(GetTotalCost());
     }
 
     /// <summary>
@@ -489,7 +484,7 @@ public partial class TrainingSceneScript : MonoBehaviour {
     /// being edited is highlighted, and the cursor marks today.
     /// </summary>
     private void RefreshDayButton() {
-        for (int i = 1; i <= 7; i++) {
+        for (int i = 1; i <= DATE_NUM; i++) {
             int imgIdx = i - 1;
 
             // 色をセット

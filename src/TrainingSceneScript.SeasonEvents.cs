@@ -462,25 +462,25 @@ public partial class TrainingSceneScript : MonoBehaviour
 		transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().MessageBackEvent = null;
 		transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().MessageEndEvent = SelectWinterTraining;
 		List<string> opts = new List<string>();
-		List<string> opts2 = new List<string>();
+		List<string> optionExplains = new List<string>();
 		opts.Add("身体力強化");
-		opts2.Add("身体を鍛えることに終始します。学校に筋トレ用具があると有効です。軍人タイプの生徒向きです。");
+		optionExplains.Add("身体を鍛えることに終始します。学校に筋トレ用具があると有効です。軍人タイプの生徒向きです。");
 		if (selectableWinterTrainings.Contains(2))
 		{
 			opts.Add("身体＋守備強化");
-			opts2.Add("身体も鍛えますが外で守備練習もします。監督の守備指導力の影響を受けます。職人タイプの生徒向きです。");
+			optionExplains.Add("身体も鍛えますが外で守備練習もします。監督の守備指導力の影響を受けます。職人タイプの生徒向きです。");
 		}
 		if (selectableWinterTrainings.Contains(3))
 		{
 			opts.Add("身体＋打撃強化");
-			opts2.Add("屋内練習場で身体を鍛えるとともにバットを振り込みます。監督の打撃指導力の影響を受けます。王様タイプの生徒向きです。");
+			optionExplains.Add("屋内練習場で身体を鍛えるとともにバットを振り込みます。監督の打撃指導力の影響を受けます。王様タイプの生徒向きです。");
 		}
 		if (selectableWinterTrainings.Contains(4))
 		{
 			opts.Add("他のクラブに参加");
-			opts2.Add("他のクラブに参加させてもらい一緒に鍛えます。動きを分析する学者タイプの生徒向きです。");
+			optionExplains.Add("他のクラブに参加させてもらい一緒に鍛えます。動きを分析する学者タイプの生徒向きです。");
 		}
-		transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().OptionExplains = opts2.ToArray();
+		transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().OptionExplains = optionExplains.ToArray();
 		transform.Find("PaneEventMessage").GetComponent<PaneEventMessageScript>().ShowSelectMessage(opts.ToArray());
 	}
 

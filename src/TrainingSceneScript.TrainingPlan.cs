@@ -20,7 +20,7 @@ public partial class TrainingSceneScript : MonoBehaviour
         string warnMessage = "";
         // Days are 1 to 7 within the week. Without a restriction, the checks cover today through
         // the end of the week.
-        int endDay = 7;
+        int endDay = DATE_NUM;
 
         //今日を指定した場合は今日の練習だけ行う
         if (range == 0)
@@ -196,8 +196,7 @@ public partial class TrainingSceneScript : MonoBehaviour
                         if (GameData.TrainingPlans[i][j] != null
                             && GameData.TrainingLeaders[i][j] == null)
                         {
-                            var placeName = GetPlaceName(j);
-                            warnMessage += GameDictionalies.ToDayOfWeekStr(i) + "曜日" + placeName + "のリーダーがいません。\n";
+                            warnMessage += GameDictionalies.ToDayOfWeekStr(i) + "曜日" + GetPlaceName(j) + "のリーダーがいません。\n";
                         }
                     }
                 }
@@ -257,7 +256,7 @@ public partial class TrainingSceneScript : MonoBehaviour
                 {
                     // Unlike the other checks, injury and suspension scan all seven days
                     // regardless of range, because TrainingDic holds the whole week.
-                    for (int i = 1; i <= 7; i++)
+                    for (int i = 1; i <= DATE_NUM; i++)
                     {
                         if (player.TrainingDic.ContainsKey(i))
                         {
@@ -273,7 +272,7 @@ public partial class TrainingSceneScript : MonoBehaviour
             {
                 if (player.IsSabotage)
                 {
-                    for (int i = 1; i <= 7; i++)
+                    for (int i = 1; i <= DATE_NUM; i++)
                     {
                         if (player.TrainingDic.ContainsKey(i))
                         {
@@ -466,9 +465,9 @@ public partial class TrainingSceneScript : MonoBehaviour
     public bool CheckPositions(List<Player> players)
     {
 
-        Player[] notNullPlayer;
+        Player[] positionPlayers;
         // There is one slot per fielding position. NowPosition 1 to 9 maps to index 0 to 8.
-        notNullPlayer = new Player[9];
+        positionPlayers = new Player[9];
 
         // 試合中のポジションをリセット
         foreach (var player in players)
@@ -478,16 +477,16 @@ public partial class TrainingSceneScript : MonoBehaviour
             player.PositionInGame = 0;
             // The first eligible player at a position fills the slot. Injured or suspended players
             // never fill one, so their position stays empty unless someone else holds it.
-            if (player.NowPosition > 0 && notNullPlayer[player.NowPosition - 1] == null
+            if (player.NowPosition > 0 && positionPlayers[player.NowPosition - 1] == null
                 && !player.IsInjury && !player.IsSabotage)
             {
-                notNullPlayer[player.NowPosition - 1] = player;
+                positionPlayers[player.NowPosition - 1] = player;
             }
         }
 
         for (int i = 0; i < 9; i++)
         {
-            if (notNullPlayer[i] == null)
+            if (positionPlayers[i] == null)
             {
                 return false;
             }
@@ -533,7 +532,7 @@ public partial class TrainingSceneScript : MonoBehaviour
     {
         SchoolDao schoolDao = new SchoolDao();
         int totalCost = 0;
-        for (int i = 1; i <= 7; i++)
+        for (int i = 1; i <= DATE_NUM; i++)
         {
             // Game days add the game's cost instead of any place costs. Tournament games cost
             // nothing, and otherwise away and home games have fixed costs.
@@ -559,8 +558,7 @@ public partial class TrainingSceneScript : MonoBehaviour
                 {
                     if (tmpTrainingPlans.ContainsKey(j) && tmpTrainingPlans[j] != null)
                     {
-                        Place place = GameDictionalies.GetPlace(j);
-                        totalCost += place.Cost;
+                        totalCost += GameDictionalies.GetPlace(j).Cost;
                     }
                 }
             }
@@ -570,8 +568,7 @@ public partial class TrainingSceneScript : MonoBehaviour
                 {
                     if (GameData.TrainingPlans[i][j] != null)
                     {
-                        Place place = GameDictionalies.GetPlace(j);
-                        totalCost += place.Cost;
+                        totalCost += GameDictionalies.GetPlace(j).Cost;
                     }
                 }
             }
@@ -748,15 +745,14 @@ public partial class TrainingSceneScript : MonoBehaviour
     public void InitTrainingData()
     {
         GameData.InitTrainingData();
-        for (int i = 1; i <= 7; i++)
+        for (int i = 1; i <= DATE_NUM; i++)
         {
             Dictionary<int, List<Player>> dic = new Dictionary<int, List<Player>>();
             // Place 0 holds players not assigned to any place, so each day has MAX_PLACES + 1
             // lists.
             for (int j = 0; j <= MAX_PLACES; j++)
             {
-                List<Player> players = new List<Player>();
-                dic[j] = players;
+                dic[j] = new List<Player>();
             }
             trainingPlayers[i] = dic;
         }
@@ -769,7 +765,7 @@ public partial class TrainingSceneScript : MonoBehaviour
     }
     private void SetTrainingPlayers()
     {
-        for (int i = 1; i <= 7; i++)
+        for (int i = 1; i <= DATE_NUM; i++)
         {
             Dictionary<int, List<Player>> dic = new Dictionary<int, List<Player>>();
             for (int j = 0; j <= MAX_PLACES; j++)
@@ -922,7 +918,7 @@ public partial class TrainingSceneScript : MonoBehaviour
             return;
         }
         // 年間の練習試合数のチェック
-        if (GameData.GetMySchool().CountYearTrainGame >= 10)
+        if (GameData.GetMySchool().CountYearTrainGame >= GameData.MAX_TEST_GAME)
         {
             this.transform.GetComponent<Main>().ModalPanel.MessageBox(null, "練習試合", "今年は十分練習試合しました。年間１０試合を超えて練習試合はできません。", null, null, null, new UnityEngine.Events.UnityAction(NoFunction), false, "Ok", true, false);
             return;

@@ -37,17 +37,17 @@ public partial class TrainingSceneScript : MonoBehaviour {
 		else 
 		{
 			//体型変化
-			int walkDirection = 0;
+			int widthDirection = 0;
 			// Widths 0 and 2 always move back to 1; width 1 moves to 0 or 2 at even odds.
-			// walkDirection records which way a move back to 1 went, to pick the message.
+			// widthDirection records which way a move back to 1 went, to pick the message.
 			switch (player.Width) {
 			case 0:
-				walkDirection = 1;
+				widthDirection = 1;
 				player.Width = 1;
 				player.StrengthLimit = Math.Min(120, player.StrengthLimit + 8);
 				break;
 			case 2:
-				walkDirection = -1;
+				widthDirection = -1;
 				player.Width = 1;
 				player.RunSpeedLimit = Math.Min(120, player.RunSpeedLimit + 8);
 				break;
@@ -72,14 +72,14 @@ public partial class TrainingSceneScript : MonoBehaviour {
 				messengers.Add(GameData.GetManager());
 				messages.Add("悪くはないが、心配と言うか…肉があればいいってもんじゃないが…");
 			}
-			else if (player.Width == 1 && walkDirection == -1)
+			else if (player.Width == 1 && widthDirection == -1)
 			{
 				messengers.Add(GameData.GetManager());
 				messages.Add("お、" + player.NameFirst + "お前何だかスリムに…シュッとしてきたな？");
 				messengers.Add(player);
 				messages.Add("はい、色々気を付けてたら、絞れてきました！");
 			}
-			else if (player.Width == 1 && walkDirection == 1)
+			else if (player.Width == 1 && widthDirection == 1)
 			{
 				messengers.Add(GameData.GetManager());
 				messages.Add("お、" + player.NameFirst + "お前何だかがっちりしてきたな？");
@@ -145,7 +145,7 @@ public partial class TrainingSceneScript : MonoBehaviour {
 			messengers.Add (GameData.Support);
 			messages.Add ("学校が協力的だと、優先的に練習場所を使わせてくれるし、周囲の大人が身体能力の優れた生徒を部に推薦してきます（後援があると練習総コストが上がり、新入生の身体能力値が高くなる）");
 		}
-		if (ConfigData.Instance.AdviceOn && !ConfigData.AdviceFlags[ConfigData.AdviceKey.PublicPrivate] && (int)GameData.GetMySchool().SchoolTypeEnum == (int)School.SchoolType.PUBLIC) {
+		if (ConfigData.Instance.AdviceOn && !ConfigData.AdviceFlags[ConfigData.AdviceKey.PublicPrivate] && GameData.GetMySchool().SchoolTypeEnum == School.SchoolType.PUBLIC) {
 			ConfigData.AdviceFlags[ConfigData.AdviceKey.PublicPrivate] = true;
 			messengers.Add (GameData.Support);
 			messages.Add ("ちなみに、うちは公立校なので財政が良くも悪くも上下せず一律６です。");
@@ -153,10 +153,10 @@ public partial class TrainingSceneScript : MonoBehaviour {
 		// The total cost is refreshed after the cooperation change so the new value is used before
 		// the bonus is read.
 		RefreshTotalCost();
-		int manhourBonus = CalcBonus ();
+		int bonus = CalcBonus ();
 		messengers.Add (GameData.Support);
-		if (manhourBonus > 0) {
-			messages.Add ("今季は公式戦" + GameData.GetManager().CountYearWin + "勝したので、ボーナスが" + manhourBonus + "ポイントあります。");
+		if (bonus > 0) {
+			messages.Add ("今季は公式戦" + GameData.GetManager().CountYearWin + "勝したので、ボーナスが" + bonus + "ポイントあります。");
 		} else {
 			messages.Add ("今季は公式戦" + GameData.GetManager().CountYearWin + "勝しかしてないので、ボーナスがありません。");
 		}
@@ -376,14 +376,14 @@ public partial class TrainingSceneScript : MonoBehaviour {
 		if (player.PlayerRecord.BatterBox > 70)
 		{
 			//本塁打
-			if ((float)player.PlayerRecord.CountRuida / (float)player.PlayerRecord.CountBat > 0.55f)
+			if ((float)player.PlayerRecord.CountRuida / player.PlayerRecord.CountBat > 0.55f)
 			{
 				// Bonus is 20 times slugging minus 5, capped at 12; e.g. slugging 0.60 gives 12-5
 				// = 7.
 				allPoint += Math.Min(12, player.PlayerRecord.CountRuida * 20 / player.PlayerRecord.CountBat - 5);
 			}
-			float hitRate = ((float)player.PlayerRecord.CountHit + (float)player.PlayerRecord.Count4Ball) / player.PlayerRecord.BatterBox;
-			float ruidaRate = (float)player.PlayerRecord.CountRuida / (float)player.PlayerRecord.CountBat;
+			float hitRate = ((float)player.PlayerRecord.CountHit + player.PlayerRecord.Count4Ball) / player.PlayerRecord.BatterBox;
+			float ruidaRate = (float)player.PlayerRecord.CountRuida / player.PlayerRecord.CountBat;
 			//打率
 			if ((hitRate + ruidaRate) * 10f + player.PlayerRecord.CountSteal > 30f)
 			{
@@ -553,9 +553,8 @@ public partial class TrainingSceneScript : MonoBehaviour {
 
 		// Bonus is (wins+2-losses)*7 + 250 - rank, clamped to 0..40; e.g. 10 wins, 4 losses and
 		// rank 260 gives 56+250-260 = 46, capped to 40.
-		int bonus = Math.Min(Math.Max(
+		return Math.Min(Math.Max(
 			            (GameData.GetManager().CountYearWin + 2 - GameData.GetManager().CountYearLoose) * 7 + 250 - rank, 0), 40);
-		return bonus;
 	}
 
 	///Event/////end//////////////////////////////
@@ -570,7 +569,7 @@ public partial class TrainingSceneScript : MonoBehaviour {
 	//1週間進行
 	private void AddWeek(TrainingResultLog log)
 	{
-		for (int i = 0; i < 7; i++) {
+		for (int i = 0; i < DATE_NUM; i++) {
 			// Stops at an interrupting event or when the next Monday is reached, so a week never
 			// crosses into the next one.
 			if (!AddDay (log) || GameData.NowDayInWeek == 1) {
@@ -811,10 +810,10 @@ public partial class TrainingSceneScript : MonoBehaviour {
 			return true;
 		}
 		//事故イベント
-		Player player2 = CheckInjury (isFromGame);
-		if (player2 != null) {
+		Player injuredPlayer = CheckInjury (isFromGame);
+		if (injuredPlayer != null) {
 			eventMessageListener = ShowInjuryMessage;
-			injuryPlayer = player2;
+			injuryPlayer = injuredPlayer;
 			return true;
 		}
 		CheckRecovery ();

@@ -542,8 +542,8 @@ public partial class TrainingSceneScript : MonoBehaviour
   {
     // A type of 0 or less means this turn has no draw, and nothing is created. Types 1 to 4 each
     // build a different tournament.
-    int turn = GameData.GetLotteryTournamentType(GameData.NowTurn);
-    switch (turn)
+    int tournamentType = GameData.GetLotteryTournamentType(GameData.NowTurn);
+    switch (tournamentType)
     {
       case 1:
         // The second argument is true only when the school's Popular value is 8 or more.
@@ -562,7 +562,7 @@ public partial class TrainingSceneScript : MonoBehaviour
     }
     // The tournament is added to the schedule only if one was created here. The return value tells
     // the caller whether a game was scheduled.
-    if (turn > 0)
+    if (tournamentType > 0)
     {
       TournamentManager.TournamentToSchedule(GameData.GameScheduleList, true, 1);
       return true;
