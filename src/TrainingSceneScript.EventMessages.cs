@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using pbXML;
 using System.Collections.Generic;
 using System.Linq;
 using System;

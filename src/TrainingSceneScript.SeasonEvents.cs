@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
 using DG.Tweening;
 
-#if EDITOR
+#if UNITY_EDITOR
 using UnityEditor;
 #endif
 

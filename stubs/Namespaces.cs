@@ -8,13 +8,6 @@ namespace DG.Tweening
     }
 }
 
-namespace pbXML
-{
-    internal static class Placeholder
-    {
-    }
-}
-
 namespace UnityEngine.Networking
 {
     internal static class Placeholder
