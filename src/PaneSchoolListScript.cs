@@ -68,7 +68,6 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
     {
         Transform SchoolContents = transform.Find("ScrollView").Find("Viewport").Find("Content");
 
-        int cnt = 0;
 
         // 既に何か子オブジェクトを持っている場合は、同じターンなら何もしない・違うターンなら作り直す
         if (SchoolContents.childCount > 0)
@@ -94,7 +93,6 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
             Text nameText = RawSchool.transform.Find("Text").GetComponent<Text>();
             nameText.text = school.Name;
             RawSchoolScript.ResizeText();
-            cnt++;
         }
     }
 
@@ -161,7 +159,6 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
             GameObject.Destroy(SchoolContents.GetChild(i).gameObject);
         }
 
-        int cnt = 0;
         foreach (School school in GameData.RequestedSchools)
         {
             GameObject obj = (GameObject)Instantiate(Resources.Load("RawSchool"), SchoolContents);
@@ -174,7 +171,6 @@ public class PaneSchoolListScript : MonoBehaviour, IDragHandler, IBeginDragHandl
             nameText.text = school.Name;
             RawSchoolScript.ResizeText();
 
-            cnt++;
         }
     }
 

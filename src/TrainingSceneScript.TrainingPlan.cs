@@ -530,7 +530,6 @@ public partial class TrainingSceneScript : MonoBehaviour
     // コスト計算
     public int GetTotalCost()
     {
-        SchoolDao schoolDao = new SchoolDao();
         int totalCost = 0;
         for (int i = 1; i <= DATE_NUM; i++)
         {
